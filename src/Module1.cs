@@ -129,12 +129,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bip(bj* b)
 	{
-		bj.CNode* p = *(bj.CNode**)((nint)b + 4L);
+		bj.CNode* p = (bj.CNode*)*(uint*)((nint)b + 4L);
 		if (p != null)
 		{
 			do
 			{
-				p = *(bj.CNode**)p;
+				p = (bj.CNode*)*(uint*)p;
 			}
 			while (p != null);
 		}
@@ -142,7 +142,7 @@ internal partial class Module1
 		*(int*)((nint)b + 16L) = 0;
 		*(int*)((nint)b + 8L) = 0;
 		*(int*)((nint)b + 4L) = 0;
-		chf(*(nint*)((nint)b + 20L));
+		chf(*(int*)((nint)b + 20L));
 		*(int*)((nint)b + 20L) = 0;
 	}
 
@@ -178,13 +178,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void biw(_bstr_t.Data_t* b)
 	{
-		int* ptr = *(int**)b;
+		int* ptr = (int*)*(uint*)b;
 		if (ptr != null)
 		{
-			SysFreeString(*(ushort**)b);
+			SysFreeString((ushort*)*(uint*)b);
 			*(int*)b = 0;
 		}
-		ushort** ptr2 = *(ushort***)((nint)b + 4L);
+		ushort** ptr2 = (ushort**)*(uint*)((nint)b + 4L);
 		if (ptr2 != null)
 		{
 			ciw((uint)(*(int*)((nint)b + 4L)));
@@ -534,13 +534,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bnp(bl* b)
 	{
-		bl.CNode* p = *(bl.CNode**)((nint)b + 4L);
+		bl.CNode* p = (bl.CNode*)*(uint*)((nint)b + 4L);
 		if (p != null)
 		{
 			do
 			{
 				cjk((ATL.af*)((nint)p + 8));
-				p = *(bl.CNode**)p;
+				p = (bl.CNode*)*(uint*)p;
 			}
 			while (p != null);
 		}
@@ -548,7 +548,7 @@ internal partial class Module1
 		*(int*)((nint)b + 16L) = 0;
 		*(int*)((nint)b + 8L) = 0;
 		*(int*)((nint)b + 4L) = 0;
-		chf(*(nint*)((nint)b + 20L));
+		chf(*(int*)((nint)b + 20L));
 		*(int*)((nint)b + 20L) = 0;
 	}
 
@@ -567,12 +567,12 @@ internal partial class Module1
 
 	internal static unsafe void bns(bm* b)
 	{
-		bm.CNode* p = *(bm.CNode**)((nint)b + 4L);
+		bm.CNode* p = (bm.CNode*)*(uint*)((nint)b + 4L);
 		if (p != null)
 		{
 			do
 			{
-				p = *(bm.CNode**)p;
+				p = (bm.CNode*)*(uint*)p;
 			}
 			while (p != null);
 		}
@@ -580,7 +580,7 @@ internal partial class Module1
 		*(int*)((nint)b + 16L) = 0;
 		*(int*)((nint)b + 8L) = 0;
 		*(int*)((nint)b + 4L) = 0;
-		chf(*(nint*)((nint)b + 20L));
+		chf(*(int*)((nint)b + 20L));
 		*(int*)((nint)b + 20L) = 0;
 	}
 
@@ -796,12 +796,12 @@ internal partial class Module1
 
 	internal static unsafe void bpz(fe* b)
 	{
-		fe.CNode* p = *(fe.CNode**)((nint)b + 4L);
+		fe.CNode* p = (fe.CNode*)*(uint*)((nint)b + 4L);
 		if (p != null)
 		{
 			do
 			{
-				p = *(fe.CNode**)p;
+				p = (fe.CNode*)*(uint*)p;
 			}
 			while (p != null);
 		}
@@ -809,7 +809,7 @@ internal partial class Module1
 		*(int*)((nint)b + 16L) = 0;
 		*(int*)((nint)b + 8L) = 0;
 		*(int*)((nint)b + 4L) = 0;
-		chf(*(nint*)((nint)b + 20L));
+		chf(*(int*)((nint)b + 20L));
 		*(int*)((nint)b + 20L) = 0;
 	}
 

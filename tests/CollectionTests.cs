@@ -1,0 +1,132 @@
+using System;
+using Xunit;
+
+public unsafe class CollectionTests
+{
+	/// <summary>A list of three nodes in one block of four, the fourth on the free list.</summary>
+	private static nint ThreeNodeList(bool strings)
+	{
+		nint list = (nint)Module1.Alloc(28);
+		nint block = (nint)Module1.Alloc(4 + 4 * 12);
+		for (int i = 0; i < 3; i++)
+		{
+			nint node = block + 4 + i * 12;
+			*(int*)node = (i < 2) ? (int)(node + 12) : 0;
+			*(int*)(node + 4) = (i > 0) ? (int)(node - 12) : 0;
+			if (strings)
+			{
+				Module1.SetString((ATL.af*)(node + 8), "column");
+			}
+		}
+		*(int*)(list + 4) = (int)block + 4;
+		*(int*)(list + 8) = (int)block + 28;
+		*(int*)(list + 12) = 3;
+		*(int*)(list + 16) = (int)block + 40;
+		*(int*)(list + 20) = (int)block;
+		*(int*)(list + 24) = 4;
+		return list;
+	}
+
+	private static void AssertRemovedAll(nint list, nint block)
+	{
+		Assert.Equal(new int[5], new[] { *(int*)(list + 4), *(int*)(list + 8), *(int*)(list + 12), *(int*)(list + 16), *(int*)(list + 20) });
+		Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)block));
+	}
+
+	[Fact]
+	public void ListRemoveAllClearsTheListAndFreesItsBlockOnce()
+	{
+		nint list = ThreeNodeList(false);
+		Assert.Equal(*(int*)(list + 8) + 8, (int)Module1.bih((bj*)list));
+		nint block = *(int*)(list + 20);
+		Module1.bip((bj*)list);
+		AssertRemovedAll(list, block);
+		Assert.Throws<CInvalidArgException>(() => Module1.bih((bj*)list));
+		list = ThreeNodeList(false);
+		block = *(int*)(list + 20);
+		Module1.bns((bm*)list);
+		AssertRemovedAll(list, block);
+		list = ThreeNodeList(false);
+		block = *(int*)(list + 20);
+		Module1.bpz((fe*)list);
+		AssertRemovedAll(list, block);
+		list = ThreeNodeList(true);
+		block = *(int*)(list + 20);
+		uint[] strings = { *(uint*)(block + 12), *(uint*)(block + 24), *(uint*)(block + 36) };
+		Module1.bnp((bl*)list);
+		AssertRemovedAll(list, block);
+		Assert.All(strings, s => Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)s)));
+	}
+
+	[Fact]
+	public void StringArrayKeepsCopiesAndFreesThemAll()
+	{
+		CStringArray* array = (CStringArray*)Module1.Alloc(sizeof(CStringArray));
+		ATL.af* name = (ATL.af*)Module1.Alloc(4);
+		Module1.SetString(name, "first");
+		Assert.Equal(0, Module1.bnz(array, name));
+		Module1.SetString(name, "second");
+		Assert.Equal(1, Module1.bnz(array, name));
+		Assert.Equal("first", Module1.GetString(Module1.bis(array, 0)));
+		Assert.Equal("second", Module1.GetString(Module1.bis(array, 1)));
+		Assert.Throws<CInvalidArgException>(() => Module1.bis(array, 2));
+		uint buffer = *(uint*)((nint)array + 4);
+		uint first = *(uint*)buffer;
+		Module1.bir(array);
+		Assert.Equal(new int[3], new[] { *(int*)((nint)array + 4), *(int*)((nint)array + 8), *(int*)((nint)array + 12) });
+		Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)buffer));
+		Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)first));
+	}
+
+	[Fact]
+	public void WindowArrayFindsItsElementsAndFreesThem()
+	{
+		fg* array = (fg*)Module1.Alloc(sizeof(fg));
+		uint buffer = (uint)Module1.Alloc(8);
+		*(uint*)((nint)array + 4) = buffer;
+		*(int*)((nint)array + 8) = 2;
+		Assert.Equal(buffer + 4, (uint)Module1.brn(array, 1));
+		Assert.Throws<CInvalidArgException>(() => Module1.brn(array, 2));
+		Module1.bjh((void*)buffer);
+		Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)buffer));
+	}
+
+	[Fact]
+	public void CompareElementsMatchesEqualStringsOnly()
+	{
+		ATL.af* name = (ATL.af*)Module1.Alloc(4);
+		ATL.af* other = (ATL.af*)Module1.Alloc(4);
+		Module1.SetString(name, "Name");
+		Module1.SetString(other, "name");
+		Assert.Equal(1, Module1.bnr(name, name));
+		Assert.Equal(0, Module1.bnr(name, other));
+		Assert.Throws<CInvalidArgException>(() => Module1.bnr(name, null));
+		fixed (char* same = "Name")
+		{
+			char* element = same;
+			Assert.Equal(1, Module1.bpc(name, &element));
+			Assert.Equal(0, Module1.bpc(other, &element));
+		}
+		Assert.Throws<CInvalidArgException>(() => Module1.bpc(null, null));
+	}
+
+	[Fact]
+	public void BstrReleaseFreesItsDataOnTheLastRelease()
+	{
+		uint data = (uint)Module1.Alloc(12);
+		uint[] blocks = { (uint)Module1.Alloc(10), (uint)Module1.Alloc(5), data };
+		*(uint*)data = blocks[0];
+		*(uint*)(data + 4) = blocks[1];
+		*(int*)(data + 8) = 2;
+		_bstr_t* first = (_bstr_t*)Module1.Alloc(4);
+		_bstr_t* second = (_bstr_t*)Module1.Alloc(4);
+		*(uint*)first = *(uint*)second = data;
+		Module1.biy(first);
+		Assert.Equal(0u, *(uint*)first);
+		Assert.Equal(1, *(int*)(data + 8));
+		Module1.biz(second);
+		Assert.Equal(0u, *(uint*)second);
+		Assert.All(blocks, p => Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)p)));
+		Module1.biz(second);
+	}
+}
