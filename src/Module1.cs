@@ -599,7 +599,7 @@ internal partial class Module1
 		if ((*(uint*)((nint)ar + 24L) & (true ? 1u : 0u)) == 0)
 		{
 			uint num = (uint)nCount;
-			if ((uint)nCount > (uint)(nint)0u)
+			if (nCount > 0)
 			{
 				ST_COMP_INFO** ptr = pElements;
 				do
@@ -619,7 +619,7 @@ internal partial class Module1
 		else
 		{
 			uint num = (uint)nCount;
-			if ((uint)nCount <= (uint)(nint)0u)
+			if (nCount <= 0)
 			{
 				return;
 			}
@@ -822,7 +822,7 @@ internal partial class Module1
 		if ((*(uint*)((nint)ar + 24L) & (true ? 1u : 0u)) == 0)
 		{
 			uint num = (uint)nCount;
-			if ((uint)nCount > (uint)(nint)0u)
+			if (nCount > 0)
 			{
 				do
 				{
@@ -840,7 +840,7 @@ internal partial class Module1
 			return;
 		}
 		uint num4 = (uint)nCount;
-		if ((uint)nCount <= (uint)(nint)0u)
+		if (nCount <= 0)
 		{
 			return;
 		}
