@@ -1,0 +1,75 @@
+using System.IO;
+using Xunit;
+
+public unsafe class ControlTests
+{
+	[Fact]
+	public void RectangleInflatesDeflatesAndMeasures()
+	{
+		int* rect = stackalloc int[4];
+		int* sides = stackalloc int[4];
+		Assert.Equal((nint)rect, (nint)Module1.bjb((CRect*)rect, 10, 10, 50, 50));
+		Module1.bjb((CRect*)sides, 2, 3, 4, 5);
+		Module1.brp((CRect*)rect, (tagRECT*)sides);
+		Assert.Equal(new[] { 8, 7, 54, 55 }, new[] { rect[0], rect[1], rect[2], rect[3] });
+		Assert.Equal(new[] { 46, 48 }, new[] { Module1.bnv((CRect*)rect), Module1.brr((CRect*)rect) });
+		Module1.brs((CRect*)rect, (tagRECT*)sides);
+		Assert.Equal(new[] { 10, 10, 50, 50 }, new[] { rect[0], rect[1], rect[2], rect[3] });
+	}
+
+	[Fact]
+	public void ControlCallsChangeTheControlsAsWindowsKeepsThem()
+	{
+		CColumnNameMappingInformationPage* page = Host.Create<CColumnNameMappingInformationPage>(CColumnNameMappingInformationPage.IDD);
+		CDataExchange dx = Host.Exchange(page, false);
+		Module1.bok(page, &dx);
+		Module1.bjc((CButton*)((nint)page + 11436), 1);
+		Assert.Equal(1, Host.Item(page, 1026).Check);
+		CComboBox* combo = (CComboBox*)((nint)page + 520);
+		Window window = Host.Item(page, 1091);
+		fixed (char* beta = "Beta", alpha = "alpha", zulu = "Zulu", prefix = "AL", none = "x")
+		{
+			Assert.Equal(0, Module1.bje(combo, beta));
+			Assert.Equal(0, Module1.bpa(combo, 0, alpha));
+			Assert.Equal(2, Module1.bpa(combo, -1, zulu));
+			Assert.Equal(new[] { "alpha", "Beta", "Zulu" }, window.Items);
+			Assert.Equal(0, Module1.bny(combo, -1, prefix));
+			Assert.Equal(0, Module1.bny(combo, 0, prefix));
+			Assert.Equal(-1, Module1.bny(combo, -1, none));
+		}
+		Assert.Equal(1, Module1.bjd(combo, 1));
+		Assert.Equal(1, Module1.bkw(combo));
+		Assert.Equal(-1, Module1.bjd(combo, -1));
+		Assert.Equal(-1, Module1.bkw(combo));
+		CFont* font = (CFont*)Module1.Alloc(sizeof(CFont));
+		*(int*)((nint)font + 4) = 77;
+		Module1.bjf((CWnd*)combo, font, 1);
+		Assert.Equal(77, window.Font);
+		Module1.bjf((CWnd*)combo, null, 0);
+		Assert.Equal(0, window.Font);
+		Module1.bim((CWnd*)combo);
+		Assert.False(window.Enabled);
+		Module1.bil((CWnd*)combo);
+		Assert.True(window.Enabled);
+		Assert.Equal(1, Module1.bro((CWnd*)combo));
+		Assert.Equal(Host.Handle(combo, 0), Module1.Foreground);
+	}
+
+	[Fact]
+	public void CopyFileCopiesUnlessTheDestinationMustNotBeReplaced()
+	{
+		string source = Path.GetTempFileName();
+		string target = Path.GetTempFileName();
+		File.WriteAllText(source, "archive");
+		File.WriteAllText(target, "kept");
+		fixed (char* from = source, to = target)
+		{
+			Assert.Equal(0, Module1.CopyFile(from, to, 1));
+			Assert.Equal("kept", File.ReadAllText(target));
+			Assert.Equal(1, Module1.CopyFile(from, to, 0));
+		}
+		Assert.Equal("archive", File.ReadAllText(target));
+		File.Delete(source);
+		File.Delete(target);
+	}
+}
