@@ -171,6 +171,7 @@ internal partial class Module1
 	/// <summary>The stream of each open archive, registered by the host under the archive's address.</summary>
 	internal static readonly Dictionary<nint, Stream> Archives = new Dictionary<nint, Stream>();
 
+	/// <summary>How often the base OnApply ran: here it has nothing else to show for it.</summary>
 	internal static int BaseApplyCalls;
 
 	internal static void AfxThrowInvalidArgException()
