@@ -160,7 +160,7 @@ internal partial class Module1
 		return CopyFileW(lpExistingFileName, lpNewFileName, bFailIfExists);
 	}
 
-	internal static unsafe ATL.af* bis(CStringArray* b, int nIndex)
+	internal static unsafe ATL.CStringT* bis(CStringArray* b, int nIndex)
 	{
 		// Index must be in [0, size), where the size is at offset 8. Elements are 4 bytes each
 		// from the buffer at offset 4, so index 3 is at buffer + 12.
@@ -169,7 +169,7 @@ internal partial class Module1
 			AfxThrowInvalidArgException();
 			return null;
 		}
-		return (ATL.af*)((long)nIndex * 4L + *(uint*)((nint)b + 4L));
+		return (ATL.CStringT*)((long)nIndex * 4L + *(uint*)((nint)b + 4L));
 	}
 
 	/// <summary>
@@ -539,7 +539,7 @@ internal partial class Module1
 		{
 			do
 			{
-				cjk((ATL.af*)((nint)p + 8));
+				cjk((ATL.CStringT*)((nint)p + 8));
 				p = (bl.CNode*)*(uint*)p;
 			}
 			while (p != null);
@@ -556,13 +556,13 @@ internal partial class Module1
 	/// Throws on either null. Returns 1 only when cil reports a match (0), which is the reverse of
 	/// a comparison result.
 	/// </summary>
-	internal static unsafe int bnr(ATL.af* pElement1, ATL.af* pElement2)
+	internal static unsafe int bnr(ATL.CStringT* pElement1, ATL.CStringT* pElement2)
 	{
 		if (pElement1 == null || pElement2 == null)
 		{
 			AfxThrowInvalidArgException();
 		}
-		return (cil(pElement1, cjf((ATL.bi*)pElement2)) == 0) ? 1 : 0;
+		return (cil(pElement1, cjf((ATL.CSimpleStringT*)pElement2)) == 0) ? 1 : 0;
 	}
 
 	internal static unsafe void bns(bm* b)
@@ -668,7 +668,7 @@ internal partial class Module1
 	/// The new element goes at the old size, and that index is returned. For example, with 4 items
 	/// the result is 4.
 	/// </summary>
-	internal static unsafe int bnz(CStringArray* b, ATL.af* newElement)
+	internal static unsafe int bnz(CStringArray* b, ATL.CStringT* newElement)
 	{
 		int num = *(int*)((nint)b + 8L);
 		clr(b, num, newElement);
@@ -758,7 +758,7 @@ internal partial class Module1
 		return SendMessageW(*(int*)((nint)b + 32L), 330u, (uint)nIndex, lpszString);
 	}
 
-	internal static unsafe int bpc(ATL.af* pElement1, char** pElement2)
+	internal static unsafe int bpc(ATL.CStringT* pElement1, char** pElement2)
 	{
 		if (pElement1 == null || pElement2 == null)
 		{
@@ -781,9 +781,9 @@ internal partial class Module1
 	{
 		// The same IDs 1004, 1131 and 1130 are bound twice: as text into the strings at offsets
 		// 484, 488 and 492, and as controls.
-		DDX_Text(pDX, 1004u, (ATL.af*)((nint)b + 484L));
-		DDX_Text(pDX, 1131u, (ATL.af*)((nint)b + 488L));
-		DDX_Text(pDX, 1130u, (ATL.af*)((nint)b + 492L));
+		DDX_Text(pDX, 1004u, (ATL.CStringT*)((nint)b + 484L));
+		DDX_Text(pDX, 1131u, (ATL.CStringT*)((nint)b + 488L));
+		DDX_Text(pDX, 1130u, (ATL.CStringT*)((nint)b + 492L));
 		DDX_Control(pDX, 1130u, (CWnd*)((nint)b + 496L));
 		DDX_Control(pDX, 1131u, (CWnd*)((nint)b + 1664L));
 		DDX_Control(pDX, 1004u, (CWnd*)((nint)b + 2832L));

@@ -113,12 +113,12 @@ internal struct _bstr_t
 namespace ATL
 {
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct bi
+	internal struct CSimpleStringT
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct af
+	internal struct CStringT
 	{
 	}
 }
@@ -184,7 +184,7 @@ internal partial class Module1
 		throw new CArchiveException(cause);
 	}
 
-	internal static unsafe char* cjf(ATL.bi* b)
+	internal static unsafe char* cjf(ATL.CSimpleStringT* b)
 	{
 		if (*(uint*)b != 0)
 		{
@@ -197,18 +197,18 @@ internal partial class Module1
 		return s_emptyString;
 	}
 
-	internal static unsafe void cjk(ATL.af* b)
+	internal static unsafe void cjk(ATL.CStringT* b)
 	{
 		delete((void*)*(uint*)b);
 		*(uint*)b = 0;
 	}
 
-	internal static unsafe int cil(ATL.af* b, char* psz)
+	internal static unsafe int cil(ATL.CStringT* b, char* psz)
 	{
 		return string.CompareOrdinal(GetString(b), new string(psz));
 	}
 
-	internal static unsafe void SetString(ATL.af* b, string value)
+	internal static unsafe void SetString(ATL.CStringT* b, string value)
 	{
 		cjk(b);
 		if (value.Length != 0)
@@ -219,9 +219,9 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe string GetString(ATL.af* b)
+	internal static unsafe string GetString(ATL.CStringT* b)
 	{
-		return new string(cjf((ATL.bi*)b));
+		return new string(cjf((ATL.CSimpleStringT*)b));
 	}
 
 	internal static unsafe void chg(CStringArray* b, int nNewSize, int nGrowBy)
@@ -233,7 +233,7 @@ internal partial class Module1
 		uint buffer = *(uint*)((nint)b + 4L);
 		for (int i = nNewSize; i < *(int*)((nint)b + 8L); i++)
 		{
-			cjk((ATL.af*)(buffer + i * 4));
+			cjk((ATL.CStringT*)(buffer + i * 4));
 		}
 		if (nNewSize == 0)
 		{
@@ -253,7 +253,7 @@ internal partial class Module1
 		*(int*)((nint)b + 8L) = nNewSize;
 	}
 
-	internal static unsafe void clr(CStringArray* b, int nIndex, ATL.af* newElement)
+	internal static unsafe void clr(CStringArray* b, int nIndex, ATL.CStringT* newElement)
 	{
 		if (nIndex < 0)
 		{
@@ -263,7 +263,7 @@ internal partial class Module1
 		{
 			chg(b, nIndex + 1, -1);
 		}
-		SetString((ATL.af*)(*(uint*)((nint)b + 4L) + nIndex * 4), GetString(newElement));
+		SetString((ATL.CStringT*)(*(uint*)((nint)b + 4L) + nIndex * 4), GetString(newElement));
 	}
 
 	internal static unsafe void chf(nint p)
@@ -405,7 +405,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void DDX_Text(CDataExchange* pDX, uint nIDC, ATL.af* value)
+	internal static unsafe void DDX_Text(CDataExchange* pDX, uint nIDC, ATL.CStringT* value)
 	{
 		Window w = Windows[DialogItem(pDX, nIDC)];
 		if (pDX->m_bSaveAndValidate != 0)

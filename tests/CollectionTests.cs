@@ -15,7 +15,7 @@ public unsafe class CollectionTests
 			*(int*)(node + 4) = (i > 0) ? (int)(node - 12) : 0;
 			if (strings)
 			{
-				Module1.SetString((ATL.af*)(node + 8), "column");
+				Module1.SetString((ATL.CStringT*)(node + 8), "column");
 			}
 		}
 		*(int*)(list + 4) = (int)block + 4;
@@ -62,7 +62,7 @@ public unsafe class CollectionTests
 	public void StringArrayKeepsCopiesAndFreesThemAll()
 	{
 		CStringArray* array = (CStringArray*)Module1.Alloc(sizeof(CStringArray));
-		ATL.af* name = (ATL.af*)Module1.Alloc(4);
+		ATL.CStringT* name = (ATL.CStringT*)Module1.Alloc(4);
 		Module1.SetString(name, "first");
 		Assert.Equal(0, Module1.bnz(array, name));
 		Module1.SetString(name, "second");
@@ -94,8 +94,8 @@ public unsafe class CollectionTests
 	[Fact]
 	public void CompareElementsMatchesEqualStringsOnly()
 	{
-		ATL.af* name = (ATL.af*)Module1.Alloc(4);
-		ATL.af* other = (ATL.af*)Module1.Alloc(4);
+		ATL.CStringT* name = (ATL.CStringT*)Module1.Alloc(4);
+		ATL.CStringT* other = (ATL.CStringT*)Module1.Alloc(4);
 		Module1.SetString(name, "Name");
 		Module1.SetString(other, "name");
 		Assert.Equal(1, Module1.bnr(name, name));

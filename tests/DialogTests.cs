@@ -125,9 +125,9 @@ public unsafe class DialogTests
 	public void ConnectionDialogShowsAndSavesItsStrings()
 	{
 		CConnection* dialog = Host.Create<CConnection>(CConnection.IDD);
-		Module1.SetString((ATL.af*)((nint)dialog + 484), "server");
-		Module1.SetString((ATL.af*)((nint)dialog + 488), "database");
-		Module1.SetString((ATL.af*)((nint)dialog + 492), "table");
+		Module1.SetString((ATL.CStringT*)((nint)dialog + 484), "server");
+		Module1.SetString((ATL.CStringT*)((nint)dialog + 488), "database");
+		Module1.SetString((ATL.CStringT*)((nint)dialog + 492), "table");
 		CDataExchange dx = Host.Exchange(dialog, false);
 		Module1.bpm(dialog, &dx);
 		Assert.Equal(new[] { "server", "database", "table" }, new[] { Host.Item(dialog, 1004).Text, Host.Item(dialog, 1131).Text, Host.Item(dialog, 1130).Text });
@@ -136,9 +136,9 @@ public unsafe class DialogTests
 		Host.Item(dialog, 1131).Text = "";
 		dx = Host.Exchange(dialog, true);
 		Module1.bpm(dialog, &dx);
-		Assert.Equal("host", Module1.GetString((ATL.af*)((nint)dialog + 484)));
+		Assert.Equal("host", Module1.GetString((ATL.CStringT*)((nint)dialog + 484)));
 		Assert.Equal(0, *(int*)((nint)dialog + 488));
-		Assert.Equal("table", Module1.GetString((ATL.af*)((nint)dialog + 492)));
+		Assert.Equal("table", Module1.GetString((ATL.CStringT*)((nint)dialog + 492)));
 	}
 
 	[Fact]
