@@ -13,7 +13,7 @@ internal static unsafe class Program
 		CWnd* sheet = (CWnd*)Module1.Alloc(sizeof(CWnd));
 		*(int*)((nint)sheet + 32L) = Module1.CreateWindow(0, 0u);
 		CArchiveInfoPage* page = (CArchiveInfoPage*)Module1.Alloc(sizeof(CArchiveInfoPage));
-		Module1.bik((CDialog*)page, CArchiveInfoPage.IDD, sheet);
+		Module1.Create((CDialog*)page, CArchiveInfoPage.IDD, sheet);
 		CDataExchange dx = new CDataExchange { m_bSaveAndValidate = 0, m_pDlgWnd = (CWnd*)page };
 		Module1.bhl(page, &dx);
 		int hDlg = *(int*)((nint)page + 32L);

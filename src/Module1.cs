@@ -4,7 +4,7 @@ internal partial class Module1
 {
 	internal static unsafe CRuntimeClass* bhg()
 	{
-		return cjd();
+		return GetBCGPPropertyPageClass();
 	}
 
 	internal static unsafe void bhl(CArchiveInfoPage* b, CDataExchange* pDX)
@@ -23,50 +23,50 @@ internal partial class Module1
 	{
 		// Message 240 (BM_GETCHECK) reads check box 1024. While it is unchecked, every dependent
 		// control on the page is disabled.
-		if (SendMessageW(*(int*)((nint)cis((CWnd*)b, 1024u) + 32L), 240u, 0u, 0) == 0)
+		if (SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1024u) + 32L), 240u, 0u, 0) == 0)
 		{
-			cin(cis((CWnd*)b, 1027u), 0);
-			cin(cis((CWnd*)b, 1025u), 0);
-			cin(cis((CWnd*)b, 1011u), 0);
-			cin(cis((CWnd*)b, 1012u), 0);
-			cin(cis((CWnd*)b, 1013u), 0);
-			cin(cis((CWnd*)b, 1014u), 0);
-			cin(cis((CWnd*)b, 1015u), 0);
-			cin(cis((CWnd*)b, 1016u), 0);
-			cin(cis((CWnd*)b, 1031u), 0);
-			cin(cis((CWnd*)b, 1018u), 0);
-			cin(cis((CWnd*)b, 1028u), 0);
-			cin(cis((CWnd*)b, 1029u), 0);
-			cin(cis((CWnd*)b, 1030u), 0);
-			cin(cis((CWnd*)b, 1031u), 0);
-			cin(cis((CWnd*)b, 1032u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1027u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1025u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1011u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1012u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1013u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1014u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1015u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1016u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1031u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1018u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1028u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1029u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1030u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1031u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1032u), 0);
 		}
 		else
 		{
-			cin(cis((CWnd*)b, 1027u), 1);
-			cin(cis((CWnd*)b, 1025u), 0);
-			cin(cis((CWnd*)b, 1025u), 1);
-			cin(cis((CWnd*)b, 1011u), 1);
-			cin(cis((CWnd*)b, 1012u), 1);
-			cin(cis((CWnd*)b, 1013u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1027u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1025u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1025u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1011u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1012u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1013u), 1);
 			// Controls 1014 and 1015 are enabled only while check box 1013 is also checked. In the
 			// other branch they stay disabled whatever 1013 holds.
-			if (SendMessageW(*(int*)((nint)cis((CWnd*)b, 1013u) + 32L), 240u, 0u, 0) != 0)
+			if (SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1013u) + 32L), 240u, 0u, 0) != 0)
 			{
-				cin(cis((CWnd*)b, 1014u), 0);
-				cin(cis((CWnd*)b, 1015u), 0);
-				cin(cis((CWnd*)b, 1014u), 1);
-				cin(cis((CWnd*)b, 1015u), 1);
+				EnableWindow(GetDlgItem((CWnd*)b, 1014u), 0);
+				EnableWindow(GetDlgItem((CWnd*)b, 1015u), 0);
+				EnableWindow(GetDlgItem((CWnd*)b, 1014u), 1);
+				EnableWindow(GetDlgItem((CWnd*)b, 1015u), 1);
 			}
-			cin(cis((CWnd*)b, 1016u), 1);
-			cin(cis((CWnd*)b, 1031u), 1);
-			cin(cis((CWnd*)b, 1018u), 1);
-			cin(cis((CWnd*)b, 1028u), 1);
-			cin(cis((CWnd*)b, 1029u), 1);
-			cin(cis((CWnd*)b, 1030u), 0);
-			cin(cis((CWnd*)b, 1030u), 1);
-			cin(cis((CWnd*)b, 1031u), 1);
-			cin(cis((CWnd*)b, 1032u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1016u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1031u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1018u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1028u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1029u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1030u), 0);
+			EnableWindow(GetDlgItem((CWnd*)b, 1030u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1031u), 1);
+			EnableWindow(GetDlgItem((CWnd*)b, 1032u), 1);
 		}
 	}
 
@@ -75,16 +75,16 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bht(CArchiveInfoPage* b)
 	{
-		cin(cis((CWnd*)b, 1014u), 0);
-		cin(cis((CWnd*)b, 1015u), 0);
+		EnableWindow(GetDlgItem((CWnd*)b, 1014u), 0);
+		EnableWindow(GetDlgItem((CWnd*)b, 1015u), 0);
 	}
 
 	internal static unsafe void bhu(CArchiveInfoPage* b)
 	{
-		cin(cis((CWnd*)b, 1014u), 0);
-		cin(cis((CWnd*)b, 1015u), 0);
-		cin(cis((CWnd*)b, 1014u), 1);
-		cin(cis((CWnd*)b, 1015u), 1);
+		EnableWindow(GetDlgItem((CWnd*)b, 1014u), 0);
+		EnableWindow(GetDlgItem((CWnd*)b, 1015u), 0);
+		EnableWindow(GetDlgItem((CWnd*)b, 1014u), 1);
+		EnableWindow(GetDlgItem((CWnd*)b, 1015u), 1);
 	}
 
 	internal static unsafe HWND__** bih(bj* b)
@@ -99,10 +99,10 @@ internal partial class Module1
 		return (HWND__**)(num + 8);
 	}
 
-	internal static unsafe int bik(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
+	internal static unsafe int Create(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
 	{
 		// The resource ID is narrowed to 16 bits, so IDs above 65535 would be cut down.
-		return bik(b, (ushort)nIDTemplate, pParentWnd);
+		return Create(b, (ushort)nIDTemplate, pParentWnd);
 	}
 
 	internal static unsafe void bil(CWnd* b)
@@ -124,7 +124,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Clears the head, tail and count fields. It then hands the block chain at offset 20 to chf
+	/// Clears the head, tail and count fields. It then hands the block chain at offset 20 to FreeDataChain
 	/// and zeroes it, so a second call does not pass the same block again.
 	/// </summary>
 	internal static unsafe void bip(bj* b)
@@ -142,7 +142,7 @@ internal partial class Module1
 		*(int*)((nint)b + 16L) = 0;
 		*(int*)((nint)b + 8L) = 0;
 		*(int*)((nint)b + 4L) = 0;
-		chf(*(int*)((nint)b + 20L));
+		FreeDataChain(*(int*)((nint)b + 20L));
 		*(int*)((nint)b + 20L) = 0;
 	}
 
@@ -152,7 +152,7 @@ internal partial class Module1
 
 	internal static unsafe void bir(CStringArray* b)
 	{
-		chg(b, 0, -1);
+		SetSize(b, 0, -1);
 	}
 
 	internal static unsafe int CopyFile(char* lpExistingFileName, char* lpNewFileName, int bFailIfExists)
@@ -173,7 +173,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Frees the wide string with SysFreeString and the second buffer at offset 4 with ciw. Each
+	/// Frees the wide string with SysFreeString and the second buffer at offset 4 with DeleteArray. Each
 	/// pointer is zeroed, so calling this twice frees nothing twice.
 	/// </summary>
 	internal static unsafe void biw(_bstr_t.Data_t* b)
@@ -187,20 +187,20 @@ internal partial class Module1
 		ushort** ptr2 = (ushort**)*(uint*)((nint)b + 4L);
 		if (ptr2 != null)
 		{
-			ciw((uint)(*(int*)((nint)b + 4L)));
+			DeleteArray((uint)(*(int*)((nint)b + 4L)));
 			*(int*)((nint)b + 4L) = 0;
 		}
 	}
 
 	/// <summary>
-	/// The pointer is zeroed after bix, so a repeat call sees 0 and does nothing.
+	/// The pointer is zeroed after Release, so a repeat call sees 0 and does nothing.
 	/// </summary>
 	internal static unsafe void biy(_bstr_t* b)
 	{
 		uint num = *(uint*)b;
 		if (num != 0)
 		{
-			bix(num);
+			Release(num);
 			*(int*)b = 0;
 		}
 	}
@@ -210,7 +210,7 @@ internal partial class Module1
 		uint num = *(uint*)b;
 		if (num != 0)
 		{
-			bix(num);
+			Release(num);
 			*(int*)b = 0;
 		}
 	}
@@ -261,7 +261,7 @@ internal partial class Module1
 
 	internal static unsafe CRuntimeClass* bjk()
 	{
-		return cjy();
+		return GetBCGPDialogClass();
 	}
 
 	internal static unsafe void bjp(CArchiveScheduleMonthly* b, CDataExchange* pDX)
@@ -349,37 +349,37 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bkm(CArchiveScheduleMonthly* b)
 	{
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1053u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1054u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1055u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1056u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1057u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1058u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1059u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1098u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1060u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1063u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1064u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1065u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1066u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1067u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1068u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1069u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1070u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1071u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1085u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1086u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1087u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1088u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1089u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1090u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1091u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1092u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1093u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1094u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1095u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1096u) + 32L), 241u, 0u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1097u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1053u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1054u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1055u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1056u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1057u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1058u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1059u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1098u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1060u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1063u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1064u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1065u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1066u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1067u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1068u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1069u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1070u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1071u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1085u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1086u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1087u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1088u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1089u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1090u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1091u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1092u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1093u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1094u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1095u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1096u) + 32L), 241u, 0u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1097u) + 32L), 241u, 0u, 0);
 	}
 
 	/// <summary>
@@ -388,37 +388,37 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bkn(CArchiveScheduleMonthly* b)
 	{
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1053u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1054u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1055u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1056u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1057u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1058u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1059u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1098u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1060u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1063u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1064u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1065u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1066u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1067u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1068u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1069u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1070u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1071u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1085u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1086u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1087u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1088u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1089u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1090u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1091u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1092u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1093u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1094u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1095u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1096u) + 32L), 241u, 1u, 0);
-		SendMessageW(*(int*)((nint)cis((CWnd*)b, 1097u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1053u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1054u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1055u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1056u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1057u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1058u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1059u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1098u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1060u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1063u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1064u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1065u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1066u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1067u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1068u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1069u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1070u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1071u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1085u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1086u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1087u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1088u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1089u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1090u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1091u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1092u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1093u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1094u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1095u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1096u) + 32L), 241u, 1u, 0);
+		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1097u) + 32L), 241u, 1u, 0);
 	}
 
 	internal static unsafe void bku(CObject* b)
@@ -435,7 +435,7 @@ internal partial class Module1
 
 	internal static unsafe CRuntimeClass* bkx()
 	{
-		return cjy();
+		return GetBCGPDialogClass();
 	}
 
 	internal static unsafe void blc(CArchiveScheduleWeekly* b, CDataExchange* pDX)
@@ -451,12 +451,12 @@ internal partial class Module1
 
 	internal static unsafe CRuntimeClass* blj()
 	{
-		return cjd();
+		return GetBCGPPropertyPageClass();
 	}
 
 	internal static unsafe void blp(CComboBox1* b)
 	{
-		cix((CBCGPComboBox*)b);
+		Destroy((CBCGPComboBox*)b);
 	}
 
 	internal static unsafe void bls(CAuthenticationInformationPage* b, CDataExchange* pDX)
@@ -499,7 +499,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bmy(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
 	{
-		clt((CWnd*)b, 1);
+		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 14772L), 4163u, 0u, -1);
 		*pResult = 0;
 	}
@@ -509,27 +509,27 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bmz(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
 	{
-		clt((CWnd*)b, 1);
+		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 15120L), 4163u, 0u, -1);
 		*pResult = 0;
 	}
 
 	internal static unsafe void bna(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
 	{
-		clt((CWnd*)b, 1);
+		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 14772L), 4163u, 0u, -1);
 		*pResult = 0;
 	}
 
 	internal static unsafe void bnb(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
 	{
-		clt((CWnd*)b, 1);
+		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 15120L), 4163u, 0u, -1);
 		*pResult = 0;
 	}
 
 	/// <summary>
-	/// Unlike bip, this calls cjk on each node's element at node + 8 before the list fields are
+	/// Unlike bip, this calls Empty on each node's element at node + 8 before the list fields are
 	/// cleared and the blocks are released.
 	/// </summary>
 	internal static unsafe void bnp(bl* b)
@@ -539,7 +539,7 @@ internal partial class Module1
 		{
 			do
 			{
-				cjk((ATL.CStringT*)((nint)p + 8));
+				Empty((ATL.CStringT*)((nint)p + 8));
 				p = (bl.CNode*)*(uint*)p;
 			}
 			while (p != null);
@@ -548,12 +548,12 @@ internal partial class Module1
 		*(int*)((nint)b + 16L) = 0;
 		*(int*)((nint)b + 8L) = 0;
 		*(int*)((nint)b + 4L) = 0;
-		chf(*(int*)((nint)b + 20L));
+		FreeDataChain(*(int*)((nint)b + 20L));
 		*(int*)((nint)b + 20L) = 0;
 	}
 
 	/// <summary>
-	/// Throws on either null. Returns 1 only when cil reports a match (0), which is the reverse of
+	/// Throws on either null. Returns 1 only when Compare reports a match (0), which is the reverse of
 	/// a comparison result.
 	/// </summary>
 	internal static unsafe int bnr(ATL.CStringT* pElement1, ATL.CStringT* pElement2)
@@ -562,7 +562,7 @@ internal partial class Module1
 		{
 			AfxThrowInvalidArgException();
 		}
-		return (cil(pElement1, cjf((ATL.CSimpleStringT*)pElement2)) == 0) ? 1 : 0;
+		return (Compare(pElement1, GetString((ATL.CSimpleStringT*)pElement2)) == 0) ? 1 : 0;
 	}
 
 	internal static unsafe void bns(bm* b)
@@ -580,7 +580,7 @@ internal partial class Module1
 		*(int*)((nint)b + 16L) = 0;
 		*(int*)((nint)b + 8L) = 0;
 		*(int*)((nint)b + 4L) = 0;
-		chf(*(int*)((nint)b + 20L));
+		FreeDataChain(*(int*)((nint)b + 20L));
 		*(int*)((nint)b + 20L) = 0;
 	}
 
@@ -595,7 +595,7 @@ internal partial class Module1
 			AfxThrowInvalidArgException();
 		}
 		// Bit 1 of the archive mode at offset 24 selects the direction. When clear, the elements
-		// are written with ckd; when set, they are read with ckc.
+		// are written with Write; when set, they are read with Read.
 		if ((*(uint*)((nint)ar + 24L) & (true ? 1u : 0u)) == 0)
 		{
 			uint num = (uint)nCount;
@@ -609,7 +609,7 @@ internal partial class Module1
 					// 63129089.
 					uint num2 = ((num >= 536870911) ? 536870911u : num);
 					uint num3 = num2 * 4;
-					ckd(ar, (void*)ptr, num3);
+					Write(ar, (void*)ptr, num3);
 					num -= num2;
 					ptr = (ST_COMP_INFO**)((int)num3 + (nint)ptr);
 				}
@@ -630,7 +630,7 @@ internal partial class Module1
 				uint num5 = num4 * 4;
 				// A short read means the archive ran out of data. It leaves the loop and throws
 				// archive exception 3 rather than returning a partly filled array.
-				uint num6 = ckc(ar, (void*)ptr2, num5);
+				uint num6 = Read(ar, (void*)ptr2, num5);
 				if (num6 != num5)
 				{
 					break;
@@ -671,18 +671,18 @@ internal partial class Module1
 	internal static unsafe int bnz(CStringArray* b, ATL.CStringT* newElement)
 	{
 		int num = *(int*)((nint)b + 8L);
-		clr(b, num, newElement);
+		SetAtGrow(b, num, newElement);
 		return num;
 	}
 
 	internal static unsafe CRuntimeClass* bod()
 	{
-		return cjd();
+		return GetBCGPPropertyPageClass();
 	}
 
 	internal static unsafe void boh(CBCGPComboBoxEx* b)
 	{
-		cix((CBCGPComboBox*)b);
+		Destroy((CBCGPComboBox*)b);
 	}
 
 	internal static unsafe void bok(CColumnNameMappingInformationPage* b, CDataExchange* pDX)
@@ -706,7 +706,7 @@ internal partial class Module1
 
 	internal static unsafe int bon(CColumnNameMappingInformationPage* b)
 	{
-		cit((CBCGPPropertyPage*)b);
+		OnInitDialog((CBCGPPropertyPage*)b);
 		boy(b);
 		return 1;
 	}
@@ -714,11 +714,11 @@ internal partial class Module1
 	/// <summary>
 	/// Each combo's handle is read at its DDX offset + 32, for example 520 + 32 = 552. Message 331
 	/// (CB_RESETCONTENT) empties all eight combos bound in bok before they are enabled again. The
-	/// calls to clt with 1 and then 0 bracket the whole reset.
+	/// calls to SetModified with 1 and then 0 bracket the whole reset.
 	/// </summary>
 	internal static unsafe void bor(CColumnNameMappingInformationPage* b)
 	{
-		clt((CWnd*)b, 1);
+		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 552L), 331u, 0u, 0);
 		SendMessageW(*(int*)((nint)b + 1896L), 331u, 0u, 0);
 		SendMessageW(*(int*)((nint)b + 3240L), 331u, 0u, 0);
@@ -727,19 +727,19 @@ internal partial class Module1
 		SendMessageW(*(int*)((nint)b + 7272L), 331u, 0u, 0);
 		SendMessageW(*(int*)((nint)b + 8616L), 331u, 0u, 0);
 		SendMessageW(*(int*)((nint)b + 9960L), 331u, 0u, 0);
-		cin((CWnd*)((nint)b + 520L), 1);
-		cin((CWnd*)((nint)b + 1864L), 1);
-		cin((CWnd*)((nint)b + 3208L), 1);
-		cin((CWnd*)((nint)b + 4552L), 1);
-		cin((CWnd*)((nint)b + 5896L), 1);
-		cin((CWnd*)((nint)b + 7240L), 1);
-		cin((CWnd*)((nint)b + 8584L), 1);
-		cin((CWnd*)((nint)b + 9928L), 1);
-		clt((CWnd*)b, 0);
+		EnableWindow((CWnd*)((nint)b + 520L), 1);
+		EnableWindow((CWnd*)((nint)b + 1864L), 1);
+		EnableWindow((CWnd*)((nint)b + 3208L), 1);
+		EnableWindow((CWnd*)((nint)b + 4552L), 1);
+		EnableWindow((CWnd*)((nint)b + 5896L), 1);
+		EnableWindow((CWnd*)((nint)b + 7240L), 1);
+		EnableWindow((CWnd*)((nint)b + 8584L), 1);
+		EnableWindow((CWnd*)((nint)b + 9928L), 1);
+		SetModified((CWnd*)b, 0);
 	}
 
 	/// <summary>
-	/// When bou returns false, the page returns 1 without calling clp.
+	/// When bou returns false, the page returns 1 without calling OnApply.
 	/// </summary>
 	internal static unsafe int bot(CColumnNameMappingInformationPage* b)
 	{
@@ -747,7 +747,7 @@ internal partial class Module1
 		{
 			return 1;
 		}
-		return clp((CPropertyPage*)b);
+		return OnApply((CPropertyPage*)b);
 	}
 
 	/// <summary>
@@ -765,7 +765,7 @@ internal partial class Module1
 			AfxThrowInvalidArgException();
 		}
 		char* lpsz = *(char**)pElement2;
-		return (cil(pElement1, lpsz) == 0) ? 1 : 0;
+		return (Compare(pElement1, lpsz) == 0) ? 1 : 0;
 	}
 
 	internal static unsafe void delete(void* A_0, void* A_1)
@@ -774,7 +774,7 @@ internal partial class Module1
 
 	internal static unsafe CRuntimeClass* bph()
 	{
-		return cjy();
+		return GetBCGPDialogClass();
 	}
 
 	internal static unsafe void bpm(CConnection* b, CDataExchange* pDX)
@@ -809,7 +809,7 @@ internal partial class Module1
 		*(int*)((nint)b + 16L) = 0;
 		*(int*)((nint)b + 8L) = 0;
 		*(int*)((nint)b + 4L) = 0;
-		chf(*(int*)((nint)b + 20L));
+		FreeDataChain(*(int*)((nint)b + 20L));
 		*(int*)((nint)b + 20L) = 0;
 	}
 
@@ -831,7 +831,7 @@ internal partial class Module1
 					// advance the pointer.
 					uint num2 = ((num >= 89478485) ? 89478485u : num);
 					uint num3 = num2 * 24;
-					ckd(ar, (void*)pElements, num3);
+					Write(ar, (void*)pElements, num3);
 					num -= num2;
 					pElements = (_NET_DISPLAY_USER*)((int)num3 + (nint)pElements);
 				}
@@ -851,7 +851,7 @@ internal partial class Module1
 			uint num7 = num6;
 			// Every chunk must come back whole. If any chunk is short, the loop stops and archive
 			// exception 3 is thrown.
-			if (ckc(ar, (void*)pElements, num7) != num7)
+			if (Read(ar, (void*)pElements, num7) != num7)
 			{
 				break;
 			}
@@ -868,7 +868,7 @@ internal partial class Module1
 
 	internal static unsafe CRuntimeClass* bqf()
 	{
-		return cjy();
+		return GetBCGPDialogClass();
 	}
 
 	internal static unsafe AFX_MSGMAP* bqm(CSysazoMessageBox* b)
@@ -880,7 +880,7 @@ internal partial class Module1
 	{
 		int windowLongW = GetWindowLongW(*(HWND__**)((long)b + 32L), -16);
 		SetWindowLongW(*(HWND__**)((long)b + 32L), -16, windowLongW);
-		cnv((CWnd*)b);
+		Default((CWnd*)b);
 	}
 
 	internal static unsafe CWnd** brn(fg* b, int nIndex)

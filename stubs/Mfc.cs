@@ -184,7 +184,7 @@ internal partial class Module1
 		throw new CArchiveException(cause);
 	}
 
-	internal static unsafe char* cjf(ATL.CSimpleStringT* b)
+	internal static unsafe char* GetString(ATL.CSimpleStringT* b)
 	{
 		if (*(uint*)b != 0)
 		{
@@ -197,20 +197,20 @@ internal partial class Module1
 		return s_emptyString;
 	}
 
-	internal static unsafe void cjk(ATL.CStringT* b)
+	internal static unsafe void Empty(ATL.CStringT* b)
 	{
 		delete((void*)*(uint*)b);
 		*(uint*)b = 0;
 	}
 
-	internal static unsafe int cil(ATL.CStringT* b, char* psz)
+	internal static unsafe int Compare(ATL.CStringT* b, char* psz)
 	{
-		return string.CompareOrdinal(GetString(b), new string(psz));
+		return string.CompareOrdinal(GetManagedString(b), new string(psz));
 	}
 
-	internal static unsafe void SetString(ATL.CStringT* b, string value)
+	internal static unsafe void SetManagedString(ATL.CStringT* b, string value)
 	{
-		cjk(b);
+		Empty(b);
 		if (value.Length != 0)
 		{
 			char* p = (char*)Alloc((value.Length + 1) * 2);
@@ -219,12 +219,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe string GetString(ATL.CStringT* b)
+	internal static unsafe string GetManagedString(ATL.CStringT* b)
 	{
-		return new string(cjf((ATL.CSimpleStringT*)b));
+		return new string(GetString((ATL.CSimpleStringT*)b));
 	}
 
-	internal static unsafe void chg(CStringArray* b, int nNewSize, int nGrowBy)
+	internal static unsafe void SetSize(CStringArray* b, int nNewSize, int nGrowBy)
 	{
 		if (nGrowBy >= 0)
 		{
@@ -233,7 +233,7 @@ internal partial class Module1
 		uint buffer = *(uint*)((nint)b + 4L);
 		for (int i = nNewSize; i < *(int*)((nint)b + 8L); i++)
 		{
-			cjk((ATL.CStringT*)(buffer + i * 4));
+			Empty((ATL.CStringT*)(buffer + i * 4));
 		}
 		if (nNewSize == 0)
 		{
@@ -253,7 +253,7 @@ internal partial class Module1
 		*(int*)((nint)b + 8L) = nNewSize;
 	}
 
-	internal static unsafe void clr(CStringArray* b, int nIndex, ATL.CStringT* newElement)
+	internal static unsafe void SetAtGrow(CStringArray* b, int nIndex, ATL.CStringT* newElement)
 	{
 		if (nIndex < 0)
 		{
@@ -261,12 +261,12 @@ internal partial class Module1
 		}
 		if (nIndex >= *(int*)((nint)b + 8L))
 		{
-			chg(b, nIndex + 1, -1);
+			SetSize(b, nIndex + 1, -1);
 		}
-		SetString((ATL.CStringT*)(*(uint*)((nint)b + 4L) + nIndex * 4), GetString(newElement));
+		SetManagedString((ATL.CStringT*)(*(uint*)((nint)b + 4L) + nIndex * 4), GetManagedString(newElement));
 	}
 
-	internal static unsafe void chf(nint p)
+	internal static unsafe void FreeDataChain(nint p)
 	{
 		while (p != 0)
 		{
@@ -276,12 +276,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ciw(uint p)
+	internal static unsafe void DeleteArray(uint p)
 	{
 		delete((void*)p);
 	}
 
-	internal static unsafe void bix(uint p)
+	internal static unsafe void Release(uint p)
 	{
 		if (--*(int*)(p + 8) == 0)
 		{
@@ -290,17 +290,17 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ckd(CArchive* ar, void* lpBuf, uint nMax)
+	internal static unsafe void Write(CArchive* ar, void* lpBuf, uint nMax)
 	{
 		Archives[(nint)ar].Write(new ReadOnlySpan<byte>(lpBuf, (int)nMax));
 	}
 
-	internal static unsafe uint ckc(CArchive* ar, void* lpBuf, uint nMax)
+	internal static unsafe uint Read(CArchive* ar, void* lpBuf, uint nMax)
 	{
 		return (uint)Archives[(nint)ar].ReadAtLeast(new Span<byte>(lpBuf, (int)nMax), (int)nMax, false);
 	}
 
-	internal static unsafe CWnd* cis(CWnd* b, uint nID)
+	internal static unsafe CWnd* GetDlgItem(CWnd* b, uint nID)
 	{
 		int hWnd = GetDlgItem(*(int*)((nint)b + 32L), (int)nID);
 		if (hWnd == 0)
@@ -317,40 +317,40 @@ internal partial class Module1
 		return (CWnd*)wnd;
 	}
 
-	internal static unsafe int cin(CWnd* b, int bEnable)
+	internal static unsafe int EnableWindow(CWnd* b, int bEnable)
 	{
 		return EnableWindow(*(int*)((nint)b + 32L), bEnable);
 	}
 
-	internal static unsafe void clt(CWnd* b, int bChanged)
+	internal static unsafe void SetModified(CWnd* b, int bChanged)
 	{
 		int hWnd = *(int*)((nint)b + 32L);
 		SendMessageW(GetParent(hWnd), (bChanged != 0) ? 1128u : 1133u, (uint)hWnd, 0);
 	}
 
-	internal static unsafe int cit(CBCGPPropertyPage* b)
+	internal static unsafe int OnInitDialog(CBCGPPropertyPage* b)
 	{
 		return 1;
 	}
 
-	internal static unsafe int clp(CPropertyPage* b)
+	internal static unsafe int OnApply(CPropertyPage* b)
 	{
 		BaseApplyCalls++;
 		return 1;
 	}
 
-	internal static unsafe int cnv(CWnd* b)
+	internal static unsafe int Default(CWnd* b)
 	{
 		return 0;
 	}
 
-	internal static unsafe void cix(CBCGPComboBox* b)
+	internal static unsafe void Destroy(CBCGPComboBox* b)
 	{
 		DestroyWindow(*(int*)((nint)b + 32L));
 		*(int*)((nint)b + 32L) = 0;
 	}
 
-	internal static unsafe CRuntimeClass* cjd()
+	internal static unsafe CRuntimeClass* GetBCGPPropertyPageClass()
 	{
 		if (s_bcgPropertyPageClass == null)
 		{
@@ -359,7 +359,7 @@ internal partial class Module1
 		return s_bcgPropertyPageClass;
 	}
 
-	internal static unsafe CRuntimeClass* cjy()
+	internal static unsafe CRuntimeClass* GetBCGPDialogClass()
 	{
 		if (s_bcgDialogClass == null)
 		{
@@ -369,7 +369,7 @@ internal partial class Module1
 	}
 
 	/// <summary>CDialog::Create from a template of Templates: the dialog and one child per control id.</summary>
-	internal static unsafe int bik(CDialog* b, ushort nIDTemplate, CWnd* pParentWnd)
+	internal static unsafe int Create(CDialog* b, ushort nIDTemplate, CWnd* pParentWnd)
 	{
 		uint[] controls;
 		if (!Templates.TryGetValue(nIDTemplate, out controls))
@@ -410,11 +410,11 @@ internal partial class Module1
 		Window w = Windows[DialogItem(pDX, nIDC)];
 		if (pDX->m_bSaveAndValidate != 0)
 		{
-			SetString(value, w.Text);
+			SetManagedString(value, w.Text);
 		}
 		else
 		{
-			w.Text = GetString(value);
+			w.Text = GetManagedString(value);
 		}
 	}
 

@@ -15,7 +15,7 @@ public unsafe class CollectionTests
 			*(int*)(node + 4) = (i > 0) ? (int)(node - 12) : 0;
 			if (strings)
 			{
-				Module1.SetString((ATL.CStringT*)(node + 8), "column");
+				Module1.SetManagedString((ATL.CStringT*)(node + 8), "column");
 			}
 		}
 		*(int*)(list + 4) = (int)block + 4;
@@ -63,12 +63,12 @@ public unsafe class CollectionTests
 	{
 		CStringArray* array = (CStringArray*)Module1.Alloc(sizeof(CStringArray));
 		ATL.CStringT* name = (ATL.CStringT*)Module1.Alloc(4);
-		Module1.SetString(name, "first");
+		Module1.SetManagedString(name, "first");
 		Assert.Equal(0, Module1.bnz(array, name));
-		Module1.SetString(name, "second");
+		Module1.SetManagedString(name, "second");
 		Assert.Equal(1, Module1.bnz(array, name));
-		Assert.Equal("first", Module1.GetString(Module1.bis(array, 0)));
-		Assert.Equal("second", Module1.GetString(Module1.bis(array, 1)));
+		Assert.Equal("first", Module1.GetManagedString(Module1.bis(array, 0)));
+		Assert.Equal("second", Module1.GetManagedString(Module1.bis(array, 1)));
 		Assert.Throws<CInvalidArgException>(() => Module1.bis(array, 2));
 		uint buffer = *(uint*)((nint)array + 4);
 		uint first = *(uint*)buffer;
@@ -96,8 +96,8 @@ public unsafe class CollectionTests
 	{
 		ATL.CStringT* name = (ATL.CStringT*)Module1.Alloc(4);
 		ATL.CStringT* other = (ATL.CStringT*)Module1.Alloc(4);
-		Module1.SetString(name, "Name");
-		Module1.SetString(other, "name");
+		Module1.SetManagedString(name, "Name");
+		Module1.SetManagedString(other, "name");
 		Assert.Equal(1, Module1.bnr(name, name));
 		Assert.Equal(0, Module1.bnr(name, other));
 		Assert.Throws<CInvalidArgException>(() => Module1.bnr(name, null));

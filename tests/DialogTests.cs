@@ -125,9 +125,9 @@ public unsafe class DialogTests
 	public void ConnectionDialogShowsAndSavesItsStrings()
 	{
 		CConnection* dialog = Host.Create<CConnection>(CConnection.IDD);
-		Module1.SetString((ATL.CStringT*)((nint)dialog + 484), "server");
-		Module1.SetString((ATL.CStringT*)((nint)dialog + 488), "database");
-		Module1.SetString((ATL.CStringT*)((nint)dialog + 492), "table");
+		Module1.SetManagedString((ATL.CStringT*)((nint)dialog + 484), "server");
+		Module1.SetManagedString((ATL.CStringT*)((nint)dialog + 488), "database");
+		Module1.SetManagedString((ATL.CStringT*)((nint)dialog + 492), "table");
 		CDataExchange dx = Host.Exchange(dialog, false);
 		Module1.bpm(dialog, &dx);
 		Assert.Equal(new[] { "server", "database", "table" }, new[] { Host.Item(dialog, 1004).Text, Host.Item(dialog, 1131).Text, Host.Item(dialog, 1130).Text });
@@ -136,9 +136,9 @@ public unsafe class DialogTests
 		Host.Item(dialog, 1131).Text = "";
 		dx = Host.Exchange(dialog, true);
 		Module1.bpm(dialog, &dx);
-		Assert.Equal("host", Module1.GetString((ATL.CStringT*)((nint)dialog + 484)));
+		Assert.Equal("host", Module1.GetManagedString((ATL.CStringT*)((nint)dialog + 484)));
 		Assert.Equal(0, *(int*)((nint)dialog + 488));
-		Assert.Equal("table", Module1.GetString((ATL.CStringT*)((nint)dialog + 492)));
+		Assert.Equal("table", Module1.GetManagedString((ATL.CStringT*)((nint)dialog + 492)));
 	}
 
 	[Fact]
@@ -155,9 +155,9 @@ public unsafe class DialogTests
 	{
 		CConnection* dialog = (CConnection*)Module1.Alloc(sizeof(CConnection));
 		int windows = Module1.Windows.Count;
-		Assert.Equal(0, Module1.bik((CDialog*)dialog, 999u, null));
+		Assert.Equal(0, Module1.Create((CDialog*)dialog, 999u, null));
 		Assert.Equal(windows, Module1.Windows.Count);
-		Assert.Equal(1, Module1.bik((CDialog*)dialog, (uint)CConnection.IDD, null));
+		Assert.Equal(1, Module1.Create((CDialog*)dialog, (uint)CConnection.IDD, null));
 		Assert.Equal(windows + 4, Module1.Windows.Count);
 		Assert.NotEqual(0, Host.ItemHandle(dialog, 1131));
 	}

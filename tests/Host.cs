@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The host's part: a sheet window, dialogs created in it with bik, their data exchanged and messages routed.</summary>
+/// <summary>The host's part: a sheet window, dialogs created in it with Create, their data exchanged and messages routed.</summary>
 internal static unsafe class Host
 {
 	internal static int Sheet;
@@ -13,7 +13,7 @@ internal static unsafe class Host
 		CWnd* sheet = (CWnd*)Module1.Alloc(sizeof(CWnd));
 		*(int*)((nint)sheet + 32) = Sheet = Module1.CreateWindow(0, 0);
 		T* page = (T*)Module1.Alloc(sizeof(T));
-		Assert.Equal(1, Module1.bik((CDialog*)page, idd, sheet));
+		Assert.Equal(1, Module1.Create((CDialog*)page, idd, sheet));
 		return page;
 	}
 
