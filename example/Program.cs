@@ -15,12 +15,12 @@ internal static unsafe class Program
 		CArchiveInfoPage* page = (CArchiveInfoPage*)Module1.Alloc(sizeof(CArchiveInfoPage));
 		Module1.Create((CDialog*)page, CArchiveInfoPage.IDD, sheet);
 		CDataExchange dx = new CDataExchange { m_bSaveAndValidate = 0, m_pDlgWnd = (CWnd*)page };
-		Module1.bhl(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		int hDlg = *(int*)((nint)page + 32L);
 		foreach (uint check in new uint[] { 1, 0 })
 		{
 			Module1.SendMessageW(Module1.GetDlgItem(hDlg, 1024), 241u, check, 0);
-			Module1.OnCmdMsg(Module1.bhm(page), page, 273u, 0u, 1024u, null);
+			Module1.OnCmdMsg(Module1.GetMessageMap(page), page, 273u, 0u, 1024u, null);
 			Console.Write((check != 0) ? "box 1024 ticked, enabled:" : "box 1024 unticked, enabled:");
 			foreach (uint id in Dependents)
 			{

@@ -16,19 +16,19 @@ internal partial class Module1
 		{ CSysazoMessageBox.IDD, new uint[0] }
 	};
 
-	private static unsafe AFX_MSGMAP* s_bhn;
+	private static unsafe AFX_MSGMAP* s_archiveInfoPageMessageMap;
 
-	private static unsafe AFX_MSGMAP* s_bjr;
+	private static unsafe AFX_MSGMAP* s_archiveScheduleMonthlyMessageMap;
 
-	private static unsafe AFX_MSGMAP* s_ble;
+	private static unsafe AFX_MSGMAP* s_archiveScheduleWeeklyMessageMap;
 
-	private static unsafe AFX_MSGMAP* s_blu;
+	private static unsafe AFX_MSGMAP* s_authenticationInformationPageMessageMap;
 
-	private static unsafe AFX_MSGMAP* s_bom;
+	private static unsafe AFX_MSGMAP* s_columnNameMappingInformationPageMessageMap;
 
-	private static unsafe AFX_MSGMAP* s_bpo;
+	private static unsafe AFX_MSGMAP* s_connectionMessageMap;
 
-	private static unsafe AFX_MSGMAP* s_bqn;
+	private static unsafe AFX_MSGMAP* s_sysazoMessageBoxMessageMap;
 
 	private static unsafe AFX_MSGMAP_ENTRY Entry(uint nMessage, uint nCode, uint nID, void* pfn)
 	{
@@ -49,77 +49,77 @@ internal partial class Module1
 		return map;
 	}
 
-	internal static unsafe AFX_MSGMAP* bhn()
+	internal static unsafe AFX_MSGMAP* GetArchiveInfoPageMessageMap()
 	{
-		if (s_bhn == null)
+		if (s_archiveInfoPageMessageMap == null)
 		{
-			s_bhn = Map(Entry(273u, 0u, 1024u, (delegate*<CArchiveInfoPage*, void>)&bhr), Entry(273u, 0u, 1012u, (delegate*<CArchiveInfoPage*, void>)&bht), Entry(273u, 0u, 1013u, (delegate*<CArchiveInfoPage*, void>)&bhu));
+			s_archiveInfoPageMessageMap = Map(Entry(273u, 0u, 1024u, (delegate*<CArchiveInfoPage*, void>)&OnBnClicked1024), Entry(273u, 0u, 1012u, (delegate*<CArchiveInfoPage*, void>)&OnBnClicked1012), Entry(273u, 0u, 1013u, (delegate*<CArchiveInfoPage*, void>)&OnBnClicked1013));
 		}
-		return s_bhn;
+		return s_archiveInfoPageMessageMap;
 	}
 
-	internal static unsafe AFX_MSGMAP* bjr()
+	internal static unsafe AFX_MSGMAP* GetArchiveScheduleMonthlyMessageMap()
 	{
-		if (s_bjr == null)
+		if (s_archiveScheduleMonthlyMessageMap == null)
 		{
-			s_bjr = Map(Entry(273u, 0u, 1050u, (delegate*<CArchiveScheduleMonthly*, void>)&bkn), Entry(273u, 0u, 1051u, (delegate*<CArchiveScheduleMonthly*, void>)&bkm));
+			s_archiveScheduleMonthlyMessageMap = Map(Entry(273u, 0u, 1050u, (delegate*<CArchiveScheduleMonthly*, void>)&OnSelectAllDays), Entry(273u, 0u, 1051u, (delegate*<CArchiveScheduleMonthly*, void>)&OnClearAllDays));
 		}
-		return s_bjr;
+		return s_archiveScheduleMonthlyMessageMap;
 	}
 
-	internal static unsafe AFX_MSGMAP* ble()
+	internal static unsafe AFX_MSGMAP* GetArchiveScheduleWeeklyMessageMap()
 	{
-		if (s_ble == null)
+		if (s_archiveScheduleWeeklyMessageMap == null)
 		{
-			s_ble = Map();
+			s_archiveScheduleWeeklyMessageMap = Map();
 		}
-		return s_ble;
+		return s_archiveScheduleWeeklyMessageMap;
 	}
 
-	internal static unsafe AFX_MSGMAP* blu()
+	internal static unsafe AFX_MSGMAP* GetAuthenticationInformationPageMessageMap()
 	{
-		if (s_blu == null)
+		if (s_authenticationInformationPageMessageMap == null)
 		{
-			s_blu = Map(Entry(78u, unchecked((uint)-2), 1083u, (delegate*<CAuthenticationInformationPage*, tagNMHDR*, int*, void>)&bmy), Entry(78u, unchecked((uint)-2), 1084u, (delegate*<CAuthenticationInformationPage*, tagNMHDR*, int*, void>)&bmz), Entry(78u, unchecked((uint)-3), 1083u, (delegate*<CAuthenticationInformationPage*, tagNMHDR*, int*, void>)&bna), Entry(78u, unchecked((uint)-3), 1084u, (delegate*<CAuthenticationInformationPage*, tagNMHDR*, int*, void>)&bnb));
+			s_authenticationInformationPageMessageMap = Map(Entry(78u, unchecked((uint)-2), 1083u, (delegate*<CAuthenticationInformationPage*, tagNMHDR*, int*, void>)&OnNMClick1083), Entry(78u, unchecked((uint)-2), 1084u, (delegate*<CAuthenticationInformationPage*, tagNMHDR*, int*, void>)&OnNMClick1084), Entry(78u, unchecked((uint)-3), 1083u, (delegate*<CAuthenticationInformationPage*, tagNMHDR*, int*, void>)&OnNMDblclk1083), Entry(78u, unchecked((uint)-3), 1084u, (delegate*<CAuthenticationInformationPage*, tagNMHDR*, int*, void>)&OnNMDblclk1084));
 		}
-		return s_blu;
+		return s_authenticationInformationPageMessageMap;
 	}
 
-	internal static unsafe AFX_MSGMAP* bom()
+	internal static unsafe AFX_MSGMAP* GetColumnNameMappingInformationPageMessageMap()
 	{
-		if (s_bom == null)
+		if (s_columnNameMappingInformationPageMessageMap == null)
 		{
-			s_bom = Map(Entry(273u, 0u, 1026u, (delegate*<CColumnNameMappingInformationPage*, void>)&bor));
+			s_columnNameMappingInformationPageMessageMap = Map(Entry(273u, 0u, 1026u, (delegate*<CColumnNameMappingInformationPage*, void>)&OnResetCombos));
 		}
-		return s_bom;
+		return s_columnNameMappingInformationPageMessageMap;
 	}
 
-	internal static unsafe AFX_MSGMAP* bpo()
+	internal static unsafe AFX_MSGMAP* GetConnectionMessageMap()
 	{
-		if (s_bpo == null)
+		if (s_connectionMessageMap == null)
 		{
-			s_bpo = Map();
+			s_connectionMessageMap = Map();
 		}
-		return s_bpo;
+		return s_connectionMessageMap;
 	}
 
-	internal static unsafe AFX_MSGMAP* bqn()
+	internal static unsafe AFX_MSGMAP* GetSysazoMessageBoxMessageMap()
 	{
-		if (s_bqn == null)
+		if (s_sysazoMessageBoxMessageMap == null)
 		{
-			s_bqn = Map(Entry(133u, 0u, 0u, (delegate*<CSysazoMessageBox*, void>)&bqo));
+			s_sysazoMessageBoxMessageMap = Map(Entry(133u, 0u, 0u, (delegate*<CSysazoMessageBox*, void>)&OnNcPaint));
 		}
-		return s_bqn;
+		return s_sysazoMessageBoxMessageMap;
 	}
 
 	/// <summary>Readies the eight mapping combos: emptied and enabled.</summary>
-	internal static unsafe void boy(CColumnNameMappingInformationPage* b)
+	internal static unsafe void ResetCombos(CColumnNameMappingInformationPage* b)
 	{
-		bor(b);
+		OnResetCombos(b);
 	}
 
 	/// <summary>True only when each of the eight mapping combos has a selection.</summary>
-	internal static unsafe bool bou(CColumnNameMappingInformationPage* b)
+	internal static unsafe bool AllCombosSelected(CColumnNameMappingInformationPage* b)
 	{
 		for (int k = 0; k < 8; k++)
 		{

@@ -2,24 +2,24 @@ using System;
 
 internal partial class Module1
 {
-	internal static unsafe CRuntimeClass* bhg()
+	internal static unsafe CRuntimeClass* GetArchiveInfoPageBaseClass()
 	{
 		return GetBCGPPropertyPageClass();
 	}
 
-	internal static unsafe void bhl(CArchiveInfoPage* b, CDataExchange* pDX)
+	internal static unsafe void DoDataExchange(CArchiveInfoPage* b, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1018u, (CWnd*)((nint)b + 496L));
 		DDX_Control(pDX, 1031u, (CWnd*)((nint)b + 2392L));
 		DDX_Control(pDX, 1027u, (CWnd*)((nint)b + 3776L));
 	}
 
-	internal static unsafe AFX_MSGMAP* bhm(CArchiveInfoPage* b)
+	internal static unsafe AFX_MSGMAP* GetMessageMap(CArchiveInfoPage* b)
 	{
-		return bhn();
+		return GetArchiveInfoPageMessageMap();
 	}
 
-	internal static unsafe void bhr(CArchiveInfoPage* b)
+	internal static unsafe void OnBnClicked1024(CArchiveInfoPage* b)
 	{
 		// Message 240 (BM_GETCHECK) reads check box 1024. While it is unchecked, every dependent
 		// control on the page is disabled.
@@ -73,13 +73,13 @@ internal partial class Module1
 	/// <summary>
 	/// Disables only controls 1014 and 1015 and leaves the rest of the page as it is.
 	/// </summary>
-	internal static unsafe void bht(CArchiveInfoPage* b)
+	internal static unsafe void OnBnClicked1012(CArchiveInfoPage* b)
 	{
 		EnableWindow(GetDlgItem((CWnd*)b, 1014u), 0);
 		EnableWindow(GetDlgItem((CWnd*)b, 1015u), 0);
 	}
 
-	internal static unsafe void bhu(CArchiveInfoPage* b)
+	internal static unsafe void OnBnClicked1013(CArchiveInfoPage* b)
 	{
 		EnableWindow(GetDlgItem((CWnd*)b, 1014u), 0);
 		EnableWindow(GetDlgItem((CWnd*)b, 1015u), 0);
@@ -250,7 +250,7 @@ internal partial class Module1
 		SendMessageW(*(int*)((nint)b + 32L), 48u, lParam, bRedraw);
 	}
 
-	internal static unsafe void bjg(CWnd* b, CDataExchange* pDX)
+	internal static unsafe void DoDataExchange(CWnd* b, CDataExchange* pDX)
 	{
 	}
 
@@ -259,20 +259,20 @@ internal partial class Module1
 		delete(p);
 	}
 
-	internal static unsafe CRuntimeClass* bjk()
+	internal static unsafe CRuntimeClass* GetArchiveScheduleMonthlyBaseClass()
 	{
 		return GetBCGPDialogClass();
 	}
 
-	internal static unsafe void bjp(CArchiveScheduleMonthly* b, CDataExchange* pDX)
+	internal static unsafe void DoDataExchange(CArchiveScheduleMonthly* b, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1048u, (CWnd*)((nint)b + 496L));
 		DDX_Control(pDX, 1061u, (CWnd*)((nint)b + 1840L));
 	}
 
-	internal static unsafe AFX_MSGMAP* bjq(CArchiveScheduleMonthly* b)
+	internal static unsafe AFX_MSGMAP* GetMessageMap(CArchiveScheduleMonthly* b)
 	{
-		return bjr();
+		return GetArchiveScheduleMonthlyMessageMap();
 	}
 
 	internal static unsafe void bjv(CArchiveScheduleMonthly* b)
@@ -345,9 +345,9 @@ internal partial class Module1
 
 	/// <summary>
 	/// Message 241 (BM_SETCHECK) with 0 clears 31 day boxes. This list must stay the same as the
-	/// one in bkn, or select-all and clear-all would act on different sets.
+	/// one in OnSelectAllDays, or select-all and clear-all would act on different sets.
 	/// </summary>
-	internal static unsafe void bkm(CArchiveScheduleMonthly* b)
+	internal static unsafe void OnClearAllDays(CArchiveScheduleMonthly* b)
 	{
 		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1053u) + 32L), 241u, 0u, 0);
 		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1054u) + 32L), 241u, 0u, 0);
@@ -383,10 +383,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Checks the same 31 boxes that bkm clears. Control 1098 sits between 1059 and 1060 in both
+	/// Checks the same 31 boxes that OnClearAllDays clears. Control 1098 sits between 1059 and 1060 in both
 	/// lists.
 	/// </summary>
-	internal static unsafe void bkn(CArchiveScheduleMonthly* b)
+	internal static unsafe void OnSelectAllDays(CArchiveScheduleMonthly* b)
 	{
 		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1053u) + 32L), 241u, 1u, 0);
 		SendMessageW(*(int*)((nint)GetDlgItem((CWnd*)b, 1054u) + 32L), 241u, 1u, 0);
@@ -433,23 +433,23 @@ internal partial class Module1
 		return SendMessageW(*(int*)((nint)b + 32L), 327u, 0u, 0);
 	}
 
-	internal static unsafe CRuntimeClass* bkx()
+	internal static unsafe CRuntimeClass* GetArchiveScheduleWeeklyBaseClass()
 	{
 		return GetBCGPDialogClass();
 	}
 
-	internal static unsafe void blc(CArchiveScheduleWeekly* b, CDataExchange* pDX)
+	internal static unsafe void DoDataExchange(CArchiveScheduleWeekly* b, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1048u, (CWnd*)((nint)b + 488L));
 		DDX_Control(pDX, 1049u, (CWnd*)((nint)b + 1832L));
 	}
 
-	internal static unsafe AFX_MSGMAP* bld(CArchiveScheduleWeekly* b)
+	internal static unsafe AFX_MSGMAP* GetMessageMap(CArchiveScheduleWeekly* b)
 	{
-		return ble();
+		return GetArchiveScheduleWeeklyMessageMap();
 	}
 
-	internal static unsafe CRuntimeClass* blj()
+	internal static unsafe CRuntimeClass* GetAuthenticationInformationPageBaseClass()
 	{
 		return GetBCGPPropertyPageClass();
 	}
@@ -459,7 +459,7 @@ internal partial class Module1
 		Destroy((CBCGPComboBox*)b);
 	}
 
-	internal static unsafe void bls(CAuthenticationInformationPage* b, CDataExchange* pDX)
+	internal static unsafe void DoDataExchange(CAuthenticationInformationPage* b, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1007u, (CWnd*)((nint)b + 496L));
 		DDX_Control(pDX, 1040u, (CWnd*)((nint)b + 612L));
@@ -488,16 +488,16 @@ internal partial class Module1
 		DDX_Control(pDX, 1079u, (CWnd*)((nint)b + 22496L));
 	}
 
-	internal static unsafe AFX_MSGMAP* blt(CAuthenticationInformationPage* b)
+	internal static unsafe AFX_MSGMAP* GetMessageMap(CAuthenticationInformationPage* b)
 	{
-		return blu();
+		return GetAuthenticationInformationPageMessageMap();
 	}
 
 	/// <summary>
 	/// Control 1083 is bound at offset 14740, so its window handle is at 14740 + 32 = 14772.
 	/// Message 4163 (LVM_SETSELECTIONMARK) with -1 clears its selection mark.
 	/// </summary>
-	internal static unsafe void bmy(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
+	internal static unsafe void OnNMClick1083(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
 	{
 		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 14772L), 4163u, 0u, -1);
@@ -505,23 +505,23 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same as bmy, but for control 1084: 15088 + 32 = 15120.
+	/// Same as OnNMClick1083, but for control 1084: 15088 + 32 = 15120.
 	/// </summary>
-	internal static unsafe void bmz(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
+	internal static unsafe void OnNMClick1084(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
 	{
 		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 15120L), 4163u, 0u, -1);
 		*pResult = 0;
 	}
 
-	internal static unsafe void bna(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
+	internal static unsafe void OnNMDblclk1083(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
 	{
 		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 14772L), 4163u, 0u, -1);
 		*pResult = 0;
 	}
 
-	internal static unsafe void bnb(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
+	internal static unsafe void OnNMDblclk1084(CAuthenticationInformationPage* b, tagNMHDR* pNMHDR, int* pResult)
 	{
 		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 15120L), 4163u, 0u, -1);
@@ -675,7 +675,7 @@ internal partial class Module1
 		return num;
 	}
 
-	internal static unsafe CRuntimeClass* bod()
+	internal static unsafe CRuntimeClass* GetColumnNameMappingInformationPageBaseClass()
 	{
 		return GetBCGPPropertyPageClass();
 	}
@@ -685,7 +685,7 @@ internal partial class Module1
 		Destroy((CBCGPComboBox*)b);
 	}
 
-	internal static unsafe void bok(CColumnNameMappingInformationPage* b, CDataExchange* pDX)
+	internal static unsafe void DoDataExchange(CColumnNameMappingInformationPage* b, CDataExchange* pDX)
 	{
 		DDX_Control(pDX, 1091u, (CWnd*)((nint)b + 520L));
 		DDX_Control(pDX, 1012u, (CWnd*)((nint)b + 1864L));
@@ -699,24 +699,24 @@ internal partial class Module1
 		DDX_Control(pDX, 1128u, (CWnd*)((nint)b + 13332L));
 	}
 
-	internal static unsafe AFX_MSGMAP* bol(CColumnNameMappingInformationPage* b)
+	internal static unsafe AFX_MSGMAP* GetMessageMap(CColumnNameMappingInformationPage* b)
 	{
-		return bom();
+		return GetColumnNameMappingInformationPageMessageMap();
 	}
 
-	internal static unsafe int bon(CColumnNameMappingInformationPage* b)
+	internal static unsafe int OnInitDialog(CColumnNameMappingInformationPage* b)
 	{
 		OnInitDialog((CBCGPPropertyPage*)b);
-		boy(b);
+		ResetCombos(b);
 		return 1;
 	}
 
 	/// <summary>
 	/// Each combo's handle is read at its DDX offset + 32, for example 520 + 32 = 552. Message 331
-	/// (CB_RESETCONTENT) empties all eight combos bound in bok before they are enabled again. The
+	/// (CB_RESETCONTENT) empties all eight combos bound in DoDataExchange before they are enabled again. The
 	/// calls to SetModified with 1 and then 0 bracket the whole reset.
 	/// </summary>
-	internal static unsafe void bor(CColumnNameMappingInformationPage* b)
+	internal static unsafe void OnResetCombos(CColumnNameMappingInformationPage* b)
 	{
 		SetModified((CWnd*)b, 1);
 		SendMessageW(*(int*)((nint)b + 552L), 331u, 0u, 0);
@@ -739,11 +739,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// When bou returns false, the page returns 1 without calling OnApply.
+	/// When AllCombosSelected returns false, the page returns 1 without calling OnApply.
 	/// </summary>
-	internal static unsafe int bot(CColumnNameMappingInformationPage* b)
+	internal static unsafe int OnApply(CColumnNameMappingInformationPage* b)
 	{
-		if (!bou(b))
+		if (!AllCombosSelected(b))
 		{
 			return 1;
 		}
@@ -772,12 +772,12 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe CRuntimeClass* bph()
+	internal static unsafe CRuntimeClass* GetConnectionBaseClass()
 	{
 		return GetBCGPDialogClass();
 	}
 
-	internal static unsafe void bpm(CConnection* b, CDataExchange* pDX)
+	internal static unsafe void DoDataExchange(CConnection* b, CDataExchange* pDX)
 	{
 		// The same IDs 1004, 1131 and 1130 are bound twice: as text into the strings at offsets
 		// 484, 488 and 492, and as controls.
@@ -789,9 +789,9 @@ internal partial class Module1
 		DDX_Control(pDX, 1004u, (CWnd*)((nint)b + 2832L));
 	}
 
-	internal static unsafe AFX_MSGMAP* bpn(CConnection* b)
+	internal static unsafe AFX_MSGMAP* GetMessageMap(CConnection* b)
 	{
-		return bpo();
+		return GetConnectionMessageMap();
 	}
 
 	internal static unsafe void bpz(fe* b)
@@ -866,17 +866,17 @@ internal partial class Module1
 		AfxThrowArchiveException(3, null);
 	}
 
-	internal static unsafe CRuntimeClass* bqf()
+	internal static unsafe CRuntimeClass* GetSysazoMessageBoxBaseClass()
 	{
 		return GetBCGPDialogClass();
 	}
 
-	internal static unsafe AFX_MSGMAP* bqm(CSysazoMessageBox* b)
+	internal static unsafe AFX_MSGMAP* GetMessageMap(CSysazoMessageBox* b)
 	{
-		return bqn();
+		return GetSysazoMessageBoxMessageMap();
 	}
 
-	internal static unsafe void bqo(CSysazoMessageBox* b)
+	internal static unsafe void OnNcPaint(CSysazoMessageBox* b)
 	{
 		int windowLongW = GetWindowLongW(*(HWND__**)((long)b + 32L), -16);
 		SetWindowLongW(*(HWND__**)((long)b + 32L), -16, windowLongW);

@@ -22,7 +22,7 @@ public unsafe class ControlTests
 	{
 		CColumnNameMappingInformationPage* page = Host.Create<CColumnNameMappingInformationPage>(CColumnNameMappingInformationPage.IDD);
 		CDataExchange dx = Host.Exchange(page, false);
-		Module1.bok(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		Module1.bjc((CButton*)((nint)page + 11436), 1);
 		Assert.Equal(1, Host.Item(page, 1026).Check);
 		CComboBox* combo = (CComboBox*)((nint)page + 520);

@@ -10,9 +10,9 @@ public unsafe class DialogTests
 	{
 		CArchiveInfoPage* page = Host.Create<CArchiveInfoPage>(CArchiveInfoPage.IDD);
 		CDataExchange dx = Host.Exchange(page, false);
-		Module1.bhl(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		Assert.Equal(new[] { Host.ItemHandle(page, 1018), Host.ItemHandle(page, 1031), Host.ItemHandle(page, 1027) }, new[] { Host.Handle(page, 496), Host.Handle(page, 2392), Host.Handle(page, 3776) });
-		AFX_MSGMAP* map = Module1.bhm(page);
+		AFX_MSGMAP* map = Module1.GetMessageMap(page);
 		Assert.Equal(1, Host.Command(map, page, 1024));
 		Assert.Equal("00000000000000", Host.Enabled(page, ArchiveDependents));
 		Host.Item(page, 1024).Check = 1;
@@ -35,11 +35,11 @@ public unsafe class DialogTests
 	{
 		CArchiveScheduleMonthly* page = Host.Create<CArchiveScheduleMonthly>(CArchiveScheduleMonthly.IDD);
 		CDataExchange dx = Host.Exchange(page, false);
-		Module1.bjp(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		Assert.Equal(new[] { Host.ItemHandle(page, 1048), Host.ItemHandle(page, 1061) }, new[] { Host.Handle(page, 496), Host.Handle(page, 1840) });
 		uint[] days = Module1.Templates[CArchiveScheduleMonthly.IDD].Except(new uint[] { 1048, 1050, 1051, 1061 }).ToArray();
 		Host.Item(page, 1048).Check = Host.Item(page, 1061).Check = 2;
-		AFX_MSGMAP* map = Module1.bjq(page);
+		AFX_MSGMAP* map = Module1.GetMessageMap(page);
 		Assert.Equal(1, Host.Command(map, page, 1050));
 		Assert.Equal(new string('1', 31), Host.Checks(page, days));
 		Assert.Equal(1, Host.Command(map, page, 1051));
@@ -52,9 +52,9 @@ public unsafe class DialogTests
 	{
 		CArchiveScheduleWeekly* page = Host.Create<CArchiveScheduleWeekly>(CArchiveScheduleWeekly.IDD);
 		CDataExchange dx = Host.Exchange(page, false);
-		Module1.blc(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		Assert.Equal(new[] { Host.ItemHandle(page, 1048), Host.ItemHandle(page, 1049) }, new[] { Host.Handle(page, 488), Host.Handle(page, 1832) });
-		Assert.Equal(0, Host.Command(Module1.bld(page), page, 1048));
+		Assert.Equal(0, Host.Command(Module1.GetMessageMap(page), page, 1048));
 	}
 
 	[Fact]
@@ -63,7 +63,7 @@ public unsafe class DialogTests
 		CAuthenticationInformationPage* page = Host.Create<CAuthenticationInformationPage>(CAuthenticationInformationPage.IDD);
 		Host.Item(page, 1053).Check = 1;
 		CDataExchange dx = Host.Exchange(page, true);
-		Module1.bls(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		Assert.Equal(1, *(int*)((nint)page + 20480));
 		uint[] bound = { 1007, 496, 1040, 612, 1041, 728, 1042, 844, 1003, 960, 1037, 2128, 1038, 3296, 1039, 4464, 1005, 5632, 1002, 7584, 1074, 8764, 1026, 8880, 1027, 10820, 1031, 12728, 1083, 14740, 1084, 15088, 1006, 15408, 1126, 17360, 1053, 18528, 1029, 20484, 1128, 20600, 1079, 22496 };
 		for (int i = 0; i < bound.Length; i += 2)
@@ -72,9 +72,9 @@ public unsafe class DialogTests
 		}
 		*(int*)((nint)page + 20480) = 0;
 		dx = Host.Exchange(page, false);
-		Module1.bls(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		Assert.Equal(0, Host.Item(page, 1053).Check);
-		AFX_MSGMAP* map = Module1.blt(page);
+		AFX_MSGMAP* map = Module1.GetMessageMap(page);
 		foreach (uint code in new[] { unchecked((uint)-2), unchecked((uint)-3) })
 		{
 			foreach (uint list in new uint[] { 1083, 1084 })
@@ -94,17 +94,17 @@ public unsafe class DialogTests
 	{
 		CColumnNameMappingInformationPage* page = Host.Create<CColumnNameMappingInformationPage>(CColumnNameMappingInformationPage.IDD);
 		CDataExchange dx = Host.Exchange(page, false);
-		Module1.bok(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		Window[] combos = Enumerable.Range(0, 8).Select(k => Module1.Windows[Host.Handle(page, 520 + k * 1344)]).ToArray();
 		foreach (Window combo in combos)
 		{
 			combo.Items.Add("Name");
 			combo.Enabled = false;
 		}
-		Assert.Equal(1, Module1.bon(page));
+		Assert.Equal(1, Module1.OnInitDialog(page));
 		Assert.All(combos, combo => Assert.True(combo.Items.Count == 0 && combo.Enabled));
 		combos[3].Items.Add("Name");
-		Assert.Equal(1, Host.Command(Module1.bol(page), page, 1026));
+		Assert.Equal(1, Host.Command(Module1.GetMessageMap(page), page, 1026));
 		Assert.Empty(combos[3].Items);
 		Assert.Empty(Module1.Windows[Host.Sheet].ChangedPages);
 		int calls = Module1.BaseApplyCalls;
@@ -113,11 +113,11 @@ public unsafe class DialogTests
 			combo.Items.Add("Name");
 			combo.Selection = 0;
 		}
-		Assert.Equal(1, Module1.bot(page));
+		Assert.Equal(1, Module1.OnApply(page));
 		Assert.Equal(calls, Module1.BaseApplyCalls);
 		combos[0].Items.Add("Name");
 		combos[0].Selection = 0;
-		Assert.Equal(1, Module1.bot(page));
+		Assert.Equal(1, Module1.OnApply(page));
 		Assert.Equal(calls + 1, Module1.BaseApplyCalls);
 	}
 
@@ -129,13 +129,13 @@ public unsafe class DialogTests
 		Module1.SetManagedString((ATL.CStringT*)((nint)dialog + 488), "database");
 		Module1.SetManagedString((ATL.CStringT*)((nint)dialog + 492), "table");
 		CDataExchange dx = Host.Exchange(dialog, false);
-		Module1.bpm(dialog, &dx);
+		Module1.DoDataExchange(dialog, &dx);
 		Assert.Equal(new[] { "server", "database", "table" }, new[] { Host.Item(dialog, 1004).Text, Host.Item(dialog, 1131).Text, Host.Item(dialog, 1130).Text });
 		Assert.Equal(new[] { Host.ItemHandle(dialog, 1130), Host.ItemHandle(dialog, 1131), Host.ItemHandle(dialog, 1004) }, new[] { Host.Handle(dialog, 496), Host.Handle(dialog, 1664), Host.Handle(dialog, 2832) });
 		Host.Item(dialog, 1004).Text = "host";
 		Host.Item(dialog, 1131).Text = "";
 		dx = Host.Exchange(dialog, true);
-		Module1.bpm(dialog, &dx);
+		Module1.DoDataExchange(dialog, &dx);
 		Assert.Equal("host", Module1.GetManagedString((ATL.CStringT*)((nint)dialog + 484)));
 		Assert.Equal(0, *(int*)((nint)dialog + 488));
 		Assert.Equal("table", Module1.GetManagedString((ATL.CStringT*)((nint)dialog + 492)));
@@ -146,7 +146,7 @@ public unsafe class DialogTests
 	{
 		CSysazoMessageBox* box = Host.Create<CSysazoMessageBox>(CSysazoMessageBox.IDD);
 		Module1.Windows[Host.Handle(box, 0)].Style = 0x10C80000;
-		Assert.Equal(1, Module1.OnCmdMsg(Module1.bqm(box), box, 133u, 0u, 0u, null));
+		Assert.Equal(1, Module1.OnCmdMsg(Module1.GetMessageMap(box), box, 133u, 0u, 0u, null));
 		Assert.Equal(0x10C80000, Module1.Windows[Host.Handle(box, 0)].Style);
 	}
 
@@ -167,7 +167,7 @@ public unsafe class DialogTests
 	{
 		CColumnNameMappingInformationPage* page = Host.Create<CColumnNameMappingInformationPage>(CColumnNameMappingInformationPage.IDD);
 		CDataExchange dx = Host.Exchange(page, false);
-		Module1.bok(page, &dx);
+		Module1.DoDataExchange(page, &dx);
 		int first = Host.Handle(page, 520);
 		int second = Host.Handle(page, 1864);
 		Module1.blp((CComboBox1*)((nint)page + 520));
