@@ -123,7 +123,7 @@ internal partial class Module1
 	{
 		for (int k = 0; k < 8; k++)
 		{
-			if (bkw((CComboBox*)((nint)b + 520L + k * 1344L)) == -1)
+			if (GetCurSel((CComboBox*)((nint)b + 520L + k * 1344L)) == -1)
 			{
 				return false;
 			}

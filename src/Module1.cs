@@ -87,7 +87,7 @@ internal partial class Module1
 		EnableWindow(GetDlgItem((CWnd*)b, 1015u), 1);
 	}
 
-	internal static unsafe HWND__** bih(bj* b)
+	internal static unsafe HWND__** GetTail(HwndList* b)
 	{
 		// The pointer at offset 8 must be set. A zero value throws instead of returning an address
 		// 8 bytes past null.
@@ -105,17 +105,17 @@ internal partial class Module1
 		return Create(b, (ushort)nIDTemplate, pParentWnd);
 	}
 
-	internal static unsafe void bil(CWnd* b)
+	internal static unsafe void Enable(CWnd* b)
 	{
 		EnableWindow(*(int*)((nint)b + 32L), 1);
 	}
 
-	internal static unsafe void bim(CWnd* b)
+	internal static unsafe void Disable(CWnd* b)
 	{
 		EnableWindow(*(int*)((nint)b + 32L), 0);
 	}
 
-	internal static unsafe void bin(CObject* b, CDumpContext* dc)
+	internal static unsafe void Dump(CObject* b, CDumpContext* dc)
 	{
 	}
 
@@ -127,14 +127,14 @@ internal partial class Module1
 	/// Clears the head, tail and count fields. It then hands the block chain at offset 20 to FreeDataChain
 	/// and zeroes it, so a second call does not pass the same block again.
 	/// </summary>
-	internal static unsafe void bip(bj* b)
+	internal static unsafe void RemoveAll(HwndList* b)
 	{
-		bj.CNode* p = (bj.CNode*)*(uint*)((nint)b + 4L);
+		HwndList.CNode* p = (HwndList.CNode*)*(uint*)((nint)b + 4L);
 		if (p != null)
 		{
 			do
 			{
-				p = (bj.CNode*)*(uint*)p;
+				p = (HwndList.CNode*)*(uint*)p;
 			}
 			while (p != null);
 		}
@@ -146,11 +146,11 @@ internal partial class Module1
 		*(int*)((nint)b + 20L) = 0;
 	}
 
-	internal static unsafe void biq(CObject* b, CArchive* ar)
+	internal static unsafe void Serialize(CObject* b, CArchive* ar)
 	{
 	}
 
-	internal static unsafe void bir(CStringArray* b)
+	internal static unsafe void RemoveAll(CStringArray* b)
 	{
 		SetSize(b, 0, -1);
 	}
@@ -160,7 +160,7 @@ internal partial class Module1
 		return CopyFileW(lpExistingFileName, lpNewFileName, bFailIfExists);
 	}
 
-	internal static unsafe ATL.CStringT* bis(CStringArray* b, int nIndex)
+	internal static unsafe ATL.CStringT* ElementAt(CStringArray* b, int nIndex)
 	{
 		// Index must be in [0, size), where the size is at offset 8. Elements are 4 bytes each
 		// from the buffer at offset 4, so index 3 is at buffer + 12.
@@ -176,7 +176,7 @@ internal partial class Module1
 	/// Frees the wide string with SysFreeString and the second buffer at offset 4 with DeleteArray. Each
 	/// pointer is zeroed, so calling this twice frees nothing twice.
 	/// </summary>
-	internal static unsafe void biw(_bstr_t.Data_t* b)
+	internal static unsafe void Free(_bstr_t.Data_t* b)
 	{
 		int* ptr = (int*)*(uint*)b;
 		if (ptr != null)
@@ -215,7 +215,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe CRect* bjb(CRect* p, int l, int t, int r, int b)
+	internal static unsafe CRect* SetRect(CRect* p, int l, int t, int r, int b)
 	{
 		*(int*)p = l;
 		*(int*)((nint)p + 4L) = t;
@@ -224,7 +224,7 @@ internal partial class Module1
 		return p;
 	}
 
-	internal static unsafe void bjc(CButton* b, int nCheck)
+	internal static unsafe void SetCheck(CButton* b, int nCheck)
 	{
 		SendMessageW(*(int*)((nint)b + 32L), 241u, (uint)nCheck, 0);
 	}
@@ -232,17 +232,17 @@ internal partial class Module1
 	/// <summary>
 	/// CB_SETCURSEL. Passing -1 clears the selection.
 	/// </summary>
-	internal static unsafe int bjd(CComboBox* b, int nSelect)
+	internal static unsafe int SetCurSel(CComboBox* b, int nSelect)
 	{
 		return SendMessageW(*(int*)((nint)b + 32L), 334u, (uint)nSelect, 0);
 	}
 
-	internal static unsafe int bje(CComboBox* b, char* lpszString)
+	internal static unsafe int AddString(CComboBox* b, char* lpszString)
 	{
 		return SendMessageW(*(int*)((nint)b + 32L), 323u, 0u, lpszString);
 	}
 
-	internal static unsafe void bjf(CWnd* b, CFont* pFont, int bRedraw)
+	internal static unsafe void SetFont(CWnd* b, CFont* pFont, int bRedraw)
 	{
 		// WM_SETFONT (48) takes the font handle stored at offset 4 of the CFont. A null font sends
 		// 0.
@@ -428,7 +428,7 @@ internal partial class Module1
 	/// <summary>
 	/// CB_GETCURSEL returns -1 when nothing is selected.
 	/// </summary>
-	internal static unsafe int bkw(CComboBox* b)
+	internal static unsafe int GetCurSel(CComboBox* b)
 	{
 		return SendMessageW(*(int*)((nint)b + 32L), 327u, 0u, 0);
 	}
@@ -454,7 +454,7 @@ internal partial class Module1
 		return GetBCGPPropertyPageClass();
 	}
 
-	internal static unsafe void blp(CComboBox1* b)
+	internal static unsafe void Destroy(CComboBox1* b)
 	{
 		Destroy((CBCGPComboBox*)b);
 	}
@@ -529,18 +529,18 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Unlike bip, this calls Empty on each node's element at node + 8 before the list fields are
+	/// Unlike RemoveAll, this calls Empty on each node's element at node + 8 before the list fields are
 	/// cleared and the blocks are released.
 	/// </summary>
-	internal static unsafe void bnp(bl* b)
+	internal static unsafe void RemoveAll(StringList* b)
 	{
-		bl.CNode* p = (bl.CNode*)*(uint*)((nint)b + 4L);
+		StringList.CNode* p = (StringList.CNode*)*(uint*)((nint)b + 4L);
 		if (p != null)
 		{
 			do
 			{
 				Empty((ATL.CStringT*)((nint)p + 8));
-				p = (bl.CNode*)*(uint*)p;
+				p = (StringList.CNode*)*(uint*)p;
 			}
 			while (p != null);
 		}
@@ -556,7 +556,7 @@ internal partial class Module1
 	/// Throws on either null. Returns 1 only when Compare reports a match (0), which is the reverse of
 	/// a comparison result.
 	/// </summary>
-	internal static unsafe int bnr(ATL.CStringT* pElement1, ATL.CStringT* pElement2)
+	internal static unsafe int CompareElements(ATL.CStringT* pElement1, ATL.CStringT* pElement2)
 	{
 		if (pElement1 == null || pElement2 == null)
 		{
@@ -565,7 +565,7 @@ internal partial class Module1
 		return (Compare(pElement1, GetString((ATL.CSimpleStringT*)pElement2)) == 0) ? 1 : 0;
 	}
 
-	internal static unsafe void bns(bm* b)
+	internal static unsafe void RemoveAll(bm* b)
 	{
 		bm.CNode* p = (bm.CNode*)*(uint*)((nint)b + 4L);
 		if (p != null)
@@ -588,7 +588,7 @@ internal partial class Module1
 	/// A null array is accepted only when nCount is 0. A zero or negative count does nothing in
 	/// either direction.
 	/// </summary>
-	internal static unsafe void bnu(CArchive* ar, ST_COMP_INFO** pElements, int nCount)
+	internal static unsafe void SerializeElements(CArchive* ar, ST_COMP_INFO** pElements, int nCount)
 	{
 		if (nCount != 0 && pElements == null)
 		{
@@ -650,7 +650,7 @@ internal partial class Module1
 	/// <summary>
 	/// Width is right minus left. It is negative if the rect is inverted.
 	/// </summary>
-	internal static unsafe int bnv(CRect* b)
+	internal static unsafe int Width(CRect* b)
 	{
 		return *(int*)((nint)b + 8L) - *(int*)((nint)b + 0L);
 	}
@@ -659,7 +659,7 @@ internal partial class Module1
 	/// CB_FINDSTRING does a prefix match that ignores case. nStartAfter -1 searches from the top,
 	/// and -1 is returned when nothing matches.
 	/// </summary>
-	internal static unsafe int bny(CComboBox* b, int nStartAfter, char* lpszString)
+	internal static unsafe int FindString(CComboBox* b, int nStartAfter, char* lpszString)
 	{
 		return SendMessageW(*(int*)((nint)b + 32L), 332u, (uint)nStartAfter, lpszString);
 	}
@@ -668,7 +668,7 @@ internal partial class Module1
 	/// The new element goes at the old size, and that index is returned. For example, with 4 items
 	/// the result is 4.
 	/// </summary>
-	internal static unsafe int bnz(CStringArray* b, ATL.CStringT* newElement)
+	internal static unsafe int Add(CStringArray* b, ATL.CStringT* newElement)
 	{
 		int num = *(int*)((nint)b + 8L);
 		SetAtGrow(b, num, newElement);
@@ -680,7 +680,7 @@ internal partial class Module1
 		return GetBCGPPropertyPageClass();
 	}
 
-	internal static unsafe void boh(CBCGPComboBoxEx* b)
+	internal static unsafe void Destroy(CBCGPComboBoxEx* b)
 	{
 		Destroy((CBCGPComboBox*)b);
 	}
@@ -753,12 +753,12 @@ internal partial class Module1
 	/// <summary>
 	/// CB_INSERTSTRING puts the string at nIndex without sorting. An nIndex of -1 appends it.
 	/// </summary>
-	internal static unsafe int bpa(CComboBox* b, int nIndex, char* lpszString)
+	internal static unsafe int InsertString(CComboBox* b, int nIndex, char* lpszString)
 	{
 		return SendMessageW(*(int*)((nint)b + 32L), 330u, (uint)nIndex, lpszString);
 	}
 
-	internal static unsafe int bpc(ATL.CStringT* pElement1, char** pElement2)
+	internal static unsafe int CompareElements(ATL.CStringT* pElement1, char** pElement2)
 	{
 		if (pElement1 == null || pElement2 == null)
 		{
@@ -794,7 +794,7 @@ internal partial class Module1
 		return GetConnectionMessageMap();
 	}
 
-	internal static unsafe void bpz(fe* b)
+	internal static unsafe void RemoveAll(fe* b)
 	{
 		fe.CNode* p = (fe.CNode*)*(uint*)((nint)b + 4L);
 		if (p != null)
@@ -813,7 +813,7 @@ internal partial class Module1
 		*(int*)((nint)b + 20L) = 0;
 	}
 
-	internal static unsafe void bqb(CArchive* ar, _NET_DISPLAY_USER* pElements, int nCount)
+	internal static unsafe void SerializeElements(CArchive* ar, _NET_DISPLAY_USER* pElements, int nCount)
 	{
 		if (nCount != 0 && pElements == null)
 		{
@@ -883,7 +883,7 @@ internal partial class Module1
 		Default((CWnd*)b);
 	}
 
-	internal static unsafe CWnd** brn(fg* b, int nIndex)
+	internal static unsafe CWnd** ElementAt(WndArray* b, int nIndex)
 	{
 		if (nIndex < 0 || nIndex >= *(int*)((nint)b + 8L))
 		{
@@ -893,7 +893,7 @@ internal partial class Module1
 		return (CWnd**)((long)nIndex * 4L + *(uint*)((nint)b + 4L));
 	}
 
-	internal static unsafe int bro(CWnd* b)
+	internal static unsafe int SetForegroundWindow(CWnd* b)
 	{
 		return SetForegroundWindow(*(HWND__**)((long)b + 32L));
 	}
@@ -902,7 +902,7 @@ internal partial class Module1
 	/// Grows the rect by each side of lpRect. For example, {10,10,50,50} with {2,3,4,5} becomes
 	/// {8,7,54,55}.
 	/// </summary>
-	internal static unsafe void brp(CRect* b, tagRECT* lpRect)
+	internal static unsafe void InflateRect(CRect* b, tagRECT* lpRect)
 	{
 		*(int*)((nint)b + 0L) = *(int*)((nint)b + 0L) - *(int*)((nint)lpRect + 0L);
 		*(int*)((nint)b + 4L) = *(int*)((nint)b + 4L) - *(int*)((nint)lpRect + 4L);
@@ -913,16 +913,16 @@ internal partial class Module1
 	/// <summary>
 	/// Height is bottom minus top, with no normalizing.
 	/// </summary>
-	internal static unsafe int brr(CRect* b)
+	internal static unsafe int Height(CRect* b)
 	{
 		return *(int*)((nint)b + 12L) - *(int*)((nint)b + 4L);
 	}
 
 	/// <summary>
-	/// Shrinks the rect by each side of lpRect, the reverse of brp. For example, {8,7,54,55} with
+	/// Shrinks the rect by each side of lpRect, the reverse of InflateRect. For example, {8,7,54,55} with
 	/// {2,3,4,5} becomes {10,10,50,50}.
 	/// </summary>
-	internal static unsafe void brs(CRect* b, tagRECT* lpRect)
+	internal static unsafe void DeflateRect(CRect* b, tagRECT* lpRect)
 	{
 		*(int*)((nint)b + 0L) = *(int*)((nint)b + 0L) + *(int*)((nint)lpRect + 0L);
 		*(int*)((nint)b + 4L) = *(int*)((nint)b + 4L) + *(int*)((nint)lpRect + 4L);

@@ -53,7 +53,7 @@ internal struct ST_COMP_INFO
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 28)]
-internal struct bj
+internal struct HwndList
 {
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
 	internal struct CNode
@@ -62,7 +62,7 @@ internal struct bj
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 28)]
-internal struct bl
+internal struct StringList
 {
 	[StructLayout(LayoutKind.Sequential, Size = 12)]
 	internal struct CNode
@@ -89,6 +89,6 @@ internal struct fe
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 20)]
-internal struct fg
+internal struct WndArray
 {
 }

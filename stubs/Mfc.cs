@@ -285,7 +285,7 @@ internal partial class Module1
 	{
 		if (--*(int*)(p + 8) == 0)
 		{
-			biw((_bstr_t.Data_t*)p);
+			Free((_bstr_t.Data_t*)p);
 			delete((void*)p);
 		}
 	}

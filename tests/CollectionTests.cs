@@ -37,23 +37,23 @@ public unsafe class CollectionTests
 	public void ListRemoveAllClearsTheListAndFreesItsBlockOnce()
 	{
 		nint list = ThreeNodeList(false);
-		Assert.Equal(*(int*)(list + 8) + 8, (int)Module1.bih((bj*)list));
+		Assert.Equal(*(int*)(list + 8) + 8, (int)Module1.GetTail((HwndList*)list));
 		nint block = *(int*)(list + 20);
-		Module1.bip((bj*)list);
+		Module1.RemoveAll((HwndList*)list);
 		AssertRemovedAll(list, block);
-		Assert.Throws<CInvalidArgException>(() => Module1.bih((bj*)list));
+		Assert.Throws<CInvalidArgException>(() => Module1.GetTail((HwndList*)list));
 		list = ThreeNodeList(false);
 		block = *(int*)(list + 20);
-		Module1.bns((bm*)list);
+		Module1.RemoveAll((bm*)list);
 		AssertRemovedAll(list, block);
 		list = ThreeNodeList(false);
 		block = *(int*)(list + 20);
-		Module1.bpz((fe*)list);
+		Module1.RemoveAll((fe*)list);
 		AssertRemovedAll(list, block);
 		list = ThreeNodeList(true);
 		block = *(int*)(list + 20);
 		uint[] strings = { *(uint*)(block + 12), *(uint*)(block + 24), *(uint*)(block + 36) };
-		Module1.bnp((bl*)list);
+		Module1.RemoveAll((StringList*)list);
 		AssertRemovedAll(list, block);
 		Assert.All(strings, s => Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)s)));
 	}
@@ -64,15 +64,15 @@ public unsafe class CollectionTests
 		CStringArray* array = (CStringArray*)Module1.Alloc(sizeof(CStringArray));
 		ATL.CStringT* name = (ATL.CStringT*)Module1.Alloc(4);
 		Module1.SetManagedString(name, "first");
-		Assert.Equal(0, Module1.bnz(array, name));
+		Assert.Equal(0, Module1.Add(array, name));
 		Module1.SetManagedString(name, "second");
-		Assert.Equal(1, Module1.bnz(array, name));
-		Assert.Equal("first", Module1.GetManagedString(Module1.bis(array, 0)));
-		Assert.Equal("second", Module1.GetManagedString(Module1.bis(array, 1)));
-		Assert.Throws<CInvalidArgException>(() => Module1.bis(array, 2));
+		Assert.Equal(1, Module1.Add(array, name));
+		Assert.Equal("first", Module1.GetManagedString(Module1.ElementAt(array, 0)));
+		Assert.Equal("second", Module1.GetManagedString(Module1.ElementAt(array, 1)));
+		Assert.Throws<CInvalidArgException>(() => Module1.ElementAt(array, 2));
 		uint buffer = *(uint*)((nint)array + 4);
 		uint first = *(uint*)buffer;
-		Module1.bir(array);
+		Module1.RemoveAll(array);
 		Assert.Equal(new int[3], new[] { *(int*)((nint)array + 4), *(int*)((nint)array + 8), *(int*)((nint)array + 12) });
 		Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)buffer));
 		Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)first));
@@ -81,12 +81,12 @@ public unsafe class CollectionTests
 	[Fact]
 	public void WindowArrayFindsItsElementsAndFreesThem()
 	{
-		fg* array = (fg*)Module1.Alloc(sizeof(fg));
+		WndArray* array = (WndArray*)Module1.Alloc(sizeof(WndArray));
 		uint buffer = (uint)Module1.Alloc(8);
 		*(uint*)((nint)array + 4) = buffer;
 		*(int*)((nint)array + 8) = 2;
-		Assert.Equal(buffer + 4, (uint)Module1.brn(array, 1));
-		Assert.Throws<CInvalidArgException>(() => Module1.brn(array, 2));
+		Assert.Equal(buffer + 4, (uint)Module1.ElementAt(array, 1));
+		Assert.Throws<CInvalidArgException>(() => Module1.ElementAt(array, 2));
 		Module1.bjh((void*)buffer);
 		Assert.Throws<InvalidOperationException>(() => Module1.delete((void*)buffer));
 	}
@@ -98,16 +98,16 @@ public unsafe class CollectionTests
 		ATL.CStringT* other = (ATL.CStringT*)Module1.Alloc(4);
 		Module1.SetManagedString(name, "Name");
 		Module1.SetManagedString(other, "name");
-		Assert.Equal(1, Module1.bnr(name, name));
-		Assert.Equal(0, Module1.bnr(name, other));
-		Assert.Throws<CInvalidArgException>(() => Module1.bnr(name, null));
+		Assert.Equal(1, Module1.CompareElements(name, name));
+		Assert.Equal(0, Module1.CompareElements(name, other));
+		Assert.Throws<CInvalidArgException>(() => Module1.CompareElements(name, (ATL.CStringT*)null));
 		fixed (char* same = "Name")
 		{
 			char* element = same;
-			Assert.Equal(1, Module1.bpc(name, &element));
-			Assert.Equal(0, Module1.bpc(other, &element));
+			Assert.Equal(1, Module1.CompareElements(name, &element));
+			Assert.Equal(0, Module1.CompareElements(other, &element));
 		}
-		Assert.Throws<CInvalidArgException>(() => Module1.bpc(null, null));
+		Assert.Throws<CInvalidArgException>(() => Module1.CompareElements(null, (char**)null));
 	}
 
 	[Fact]

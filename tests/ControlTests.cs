@@ -8,12 +8,12 @@ public unsafe class ControlTests
 	{
 		int* rect = stackalloc int[4];
 		int* sides = stackalloc int[4];
-		Assert.Equal((nint)rect, (nint)Module1.bjb((CRect*)rect, 10, 10, 50, 50));
-		Module1.bjb((CRect*)sides, 2, 3, 4, 5);
-		Module1.brp((CRect*)rect, (tagRECT*)sides);
+		Assert.Equal((nint)rect, (nint)Module1.SetRect((CRect*)rect, 10, 10, 50, 50));
+		Module1.SetRect((CRect*)sides, 2, 3, 4, 5);
+		Module1.InflateRect((CRect*)rect, (tagRECT*)sides);
 		Assert.Equal(new[] { 8, 7, 54, 55 }, new[] { rect[0], rect[1], rect[2], rect[3] });
-		Assert.Equal(new[] { 46, 48 }, new[] { Module1.bnv((CRect*)rect), Module1.brr((CRect*)rect) });
-		Module1.brs((CRect*)rect, (tagRECT*)sides);
+		Assert.Equal(new[] { 46, 48 }, new[] { Module1.Width((CRect*)rect), Module1.Height((CRect*)rect) });
+		Module1.DeflateRect((CRect*)rect, (tagRECT*)sides);
 		Assert.Equal(new[] { 10, 10, 50, 50 }, new[] { rect[0], rect[1], rect[2], rect[3] });
 	}
 
@@ -23,35 +23,35 @@ public unsafe class ControlTests
 		CColumnNameMappingInformationPage* page = Host.Create<CColumnNameMappingInformationPage>(CColumnNameMappingInformationPage.IDD);
 		CDataExchange dx = Host.Exchange(page, false);
 		Module1.DoDataExchange(page, &dx);
-		Module1.bjc((CButton*)((nint)page + 11436), 1);
+		Module1.SetCheck((CButton*)((nint)page + 11436), 1);
 		Assert.Equal(1, Host.Item(page, 1026).Check);
 		CComboBox* combo = (CComboBox*)((nint)page + 520);
 		Window window = Host.Item(page, 1091);
 		fixed (char* beta = "Beta", alpha = "alpha", zulu = "Zulu", prefix = "AL", none = "x")
 		{
-			Assert.Equal(0, Module1.bje(combo, beta));
-			Assert.Equal(0, Module1.bpa(combo, 0, alpha));
-			Assert.Equal(2, Module1.bpa(combo, -1, zulu));
+			Assert.Equal(0, Module1.AddString(combo, beta));
+			Assert.Equal(0, Module1.InsertString(combo, 0, alpha));
+			Assert.Equal(2, Module1.InsertString(combo, -1, zulu));
 			Assert.Equal(new[] { "alpha", "Beta", "Zulu" }, window.Items);
-			Assert.Equal(0, Module1.bny(combo, -1, prefix));
-			Assert.Equal(0, Module1.bny(combo, 0, prefix));
-			Assert.Equal(-1, Module1.bny(combo, -1, none));
+			Assert.Equal(0, Module1.FindString(combo, -1, prefix));
+			Assert.Equal(0, Module1.FindString(combo, 0, prefix));
+			Assert.Equal(-1, Module1.FindString(combo, -1, none));
 		}
-		Assert.Equal(1, Module1.bjd(combo, 1));
-		Assert.Equal(1, Module1.bkw(combo));
-		Assert.Equal(-1, Module1.bjd(combo, -1));
-		Assert.Equal(-1, Module1.bkw(combo));
+		Assert.Equal(1, Module1.SetCurSel(combo, 1));
+		Assert.Equal(1, Module1.GetCurSel(combo));
+		Assert.Equal(-1, Module1.SetCurSel(combo, -1));
+		Assert.Equal(-1, Module1.GetCurSel(combo));
 		CFont* font = (CFont*)Module1.Alloc(sizeof(CFont));
 		*(int*)((nint)font + 4) = 77;
-		Module1.bjf((CWnd*)combo, font, 1);
+		Module1.SetFont((CWnd*)combo, font, 1);
 		Assert.Equal(77, window.Font);
-		Module1.bjf((CWnd*)combo, null, 0);
+		Module1.SetFont((CWnd*)combo, null, 0);
 		Assert.Equal(0, window.Font);
-		Module1.bim((CWnd*)combo);
+		Module1.Disable((CWnd*)combo);
 		Assert.False(window.Enabled);
-		Module1.bil((CWnd*)combo);
+		Module1.Enable((CWnd*)combo);
 		Assert.True(window.Enabled);
-		Assert.Equal(1, Module1.bro((CWnd*)combo));
+		Assert.Equal(1, Module1.SetForegroundWindow((CWnd*)combo));
 		Assert.Equal(Host.Handle(combo, 0), Module1.Foreground);
 	}
 

@@ -170,8 +170,8 @@ public unsafe class DialogTests
 		Module1.DoDataExchange(page, &dx);
 		int first = Host.Handle(page, 520);
 		int second = Host.Handle(page, 1864);
-		Module1.blp((CComboBox1*)((nint)page + 520));
-		Module1.boh((CBCGPComboBoxEx*)((nint)page + 1864));
+		Module1.Destroy((CComboBox1*)((nint)page + 520));
+		Module1.Destroy((CBCGPComboBoxEx*)((nint)page + 1864));
 		Assert.Equal(0, Host.Handle(page, 520) + Host.Handle(page, 1864));
 		Assert.False(Module1.Windows.ContainsKey(first) || Module1.Windows.ContainsKey(second));
 	}
