@@ -91,12 +91,12 @@ internal partial class Module1
 	{
 		// The pointer at offset 8 must be set. A zero value throws instead of returning an address
 		// 8 bytes past null.
-		uint num = *(uint*)((nint)b + 8L);
-		if (num == 0)
+		uint tail = *(uint*)((nint)b + 8L);
+		if (tail == 0)
 		{
 			AfxThrowInvalidArgException();
 		}
-		return (HWND__**)(num + 8);
+		return (HWND__**)(tail + 8);
 	}
 
 	internal static unsafe int Create(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
@@ -124,8 +124,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Clears the head, tail and count fields. It then hands the block chain at offset 20 to FreeDataChain
-	/// and zeroes it, so a second call does not pass the same block again.
+	/// Clears the head, tail and count fields. It then hands the block chain at offset 20 to
+	/// FreeDataChain and zeroes it, so a second call does not pass the same block again.
 	/// </summary>
 	internal static unsafe void RemoveAll(HwndList* b)
 	{
@@ -173,21 +173,19 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Frees the wide string with SysFreeString and the second buffer at offset 4 with DeleteArray. Each
-	/// pointer is zeroed, so calling this twice frees nothing twice.
+	/// Frees the wide string with SysFreeString and the second buffer at offset 4 with DeleteArray.
+	/// Each pointer is zeroed, so calling this twice frees nothing twice.
 	/// </summary>
 	internal static unsafe void Free(_bstr_t.Data_t* b)
 	{
-		int* ptr = (int*)*(uint*)b;
-		if (ptr != null)
+		if (*(uint*)b != 0)
 		{
 			SysFreeString((ushort*)*(uint*)b);
 			*(int*)b = 0;
 		}
-		ushort** ptr2 = (ushort**)*(uint*)((nint)b + 4L);
-		if (ptr2 != null)
+		if (*(uint*)((nint)b + 4L) != 0)
 		{
-			DeleteArray((uint)(*(int*)((nint)b + 4L)));
+			DeleteArray(*(uint*)((nint)b + 4L));
 			*(int*)((nint)b + 4L) = 0;
 		}
 	}
@@ -197,20 +195,20 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void biy(_bstr_t* b)
 	{
-		uint num = *(uint*)b;
-		if (num != 0)
+		uint data = *(uint*)b;
+		if (data != 0)
 		{
-			Release(num);
+			Release(data);
 			*(int*)b = 0;
 		}
 	}
 
 	internal static unsafe void biz(_bstr_t* b)
 	{
-		uint num = *(uint*)b;
-		if (num != 0)
+		uint data = *(uint*)b;
+		if (data != 0)
 		{
-			Release(num);
+			Release(data);
 			*(int*)b = 0;
 		}
 	}
@@ -246,7 +244,7 @@ internal partial class Module1
 	{
 		// WM_SETFONT (48) takes the font handle stored at offset 4 of the CFont. A null font sends
 		// 0.
-		void* lParam = ((pFont != null) ? ((void*)(*(uint*)((nint)pFont + 4L))) : ((void*)0));
+		void* lParam = (pFont != null) ? (void*)*(uint*)((nint)pFont + 4L) : null;
 		SendMessageW(*(int*)((nint)b + 32L), 48u, lParam, bRedraw);
 	}
 
@@ -383,8 +381,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Checks the same 31 boxes that OnClearAllDays clears. Control 1098 sits between 1059 and 1060 in both
-	/// lists.
+	/// Checks the same 31 boxes that OnClearAllDays clears. Control 1098 sits between 1059 and 1060 in
+	/// both lists.
 	/// </summary>
 	internal static unsafe void OnSelectAllDays(CArchiveScheduleMonthly* b)
 	{
@@ -529,8 +527,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Unlike RemoveAll, this calls Empty on each node's element at node + 8 before the list fields are
-	/// cleared and the blocks are released.
+	/// Unlike the other lists' RemoveAll, this calls Empty on each node's element at node + 8 before
+	/// the list fields are cleared and the blocks are released.
 	/// </summary>
 	internal static unsafe void RemoveAll(StringList* b)
 	{
@@ -596,48 +594,45 @@ internal partial class Module1
 		}
 		// Bit 1 of the archive mode at offset 24 selects the direction. When clear, the elements
 		// are written with Write; when set, they are read with Read.
-		if ((*(uint*)((nint)ar + 24L) & (true ? 1u : 0u)) == 0)
+		if ((*(uint*)((nint)ar + 24L) & 1u) == 0)
 		{
-			uint num = (uint)nCount;
+			uint remaining = (uint)nCount;
 			if (nCount > 0)
 			{
-				ST_COMP_INFO** ptr = pElements;
 				do
 				{
 					// Chunks are capped at 536870911 elements so that count * 4 stays inside a
 					// uint. For example, nCount 600000000 is sent as 536870911 elements and then
 					// 63129089.
-					uint num2 = ((num >= 536870911) ? 536870911u : num);
-					uint num3 = num2 * 4;
-					Write(ar, (void*)ptr, num3);
-					num -= num2;
-					ptr = (ST_COMP_INFO**)((int)num3 + (nint)ptr);
+					uint chunk = (remaining >= 536870911) ? 536870911u : remaining;
+					uint size = chunk * 4;
+					Write(ar, pElements, size);
+					remaining -= chunk;
+					pElements = (ST_COMP_INFO**)((int)size + (nint)pElements);
 				}
-				while (num > 0);
+				while (remaining > 0);
 			}
 		}
 		else
 		{
-			uint num = (uint)nCount;
+			uint remaining = (uint)nCount;
 			if (nCount <= 0)
 			{
 				return;
 			}
-			ST_COMP_INFO** ptr2 = pElements;
 			while (true)
 			{
-				uint num4 = ((num >= 536870911) ? 536870911u : num);
-				uint num5 = num4 * 4;
+				uint chunk = (remaining >= 536870911) ? 536870911u : remaining;
+				uint size = chunk * 4;
 				// A short read means the archive ran out of data. It leaves the loop and throws
 				// archive exception 3 rather than returning a partly filled array.
-				uint num6 = Read(ar, (void*)ptr2, num5);
-				if (num6 != num5)
+				if (Read(ar, pElements, size) != size)
 				{
 					break;
 				}
-				num -= num4;
-				ptr2 = (ST_COMP_INFO**)((int)num5 + (nint)ptr2);
-				if (num > 0)
+				remaining -= chunk;
+				pElements = (ST_COMP_INFO**)((int)size + (nint)pElements);
+				if (remaining > 0)
 				{
 					continue;
 				}
@@ -652,7 +647,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int Width(CRect* b)
 	{
-		return *(int*)((nint)b + 8L) - *(int*)((nint)b + 0L);
+		return *(int*)((nint)b + 8L) - *(int*)b;
 	}
 
 	/// <summary>
@@ -670,9 +665,9 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int Add(CStringArray* b, ATL.CStringT* newElement)
 	{
-		int num = *(int*)((nint)b + 8L);
-		SetAtGrow(b, num, newElement);
-		return num;
+		int size = *(int*)((nint)b + 8L);
+		SetAtGrow(b, size, newElement);
+		return size;
 	}
 
 	internal static unsafe CRuntimeClass* GetColumnNameMappingInformationPageBaseClass()
@@ -713,8 +708,8 @@ internal partial class Module1
 
 	/// <summary>
 	/// Each combo's handle is read at its DDX offset + 32, for example 520 + 32 = 552. Message 331
-	/// (CB_RESETCONTENT) empties all eight combos bound in DoDataExchange before they are enabled again. The
-	/// calls to SetModified with 1 and then 0 bracket the whole reset.
+	/// (CB_RESETCONTENT) empties all eight combos bound in DoDataExchange before they are enabled
+	/// again. The calls to SetModified with 1 and then 0 bracket the whole reset.
 	/// </summary>
 	internal static unsafe void OnResetCombos(CColumnNameMappingInformationPage* b)
 	{
@@ -739,7 +734,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// When AllCombosSelected returns false, the page returns 1 without calling OnApply.
+	/// When AllCombosSelected returns false, the page returns 1 without calling the base OnApply.
 	/// </summary>
 	internal static unsafe int OnApply(CColumnNameMappingInformationPage* b)
 	{
@@ -764,8 +759,7 @@ internal partial class Module1
 		{
 			AfxThrowInvalidArgException();
 		}
-		char* lpsz = *(char**)pElement2;
-		return (Compare(pElement1, lpsz) == 0) ? 1 : 0;
+		return (Compare(pElement1, *pElement2) == 0) ? 1 : 0;
 	}
 
 	internal static unsafe void delete(void* A_0, void* A_1)
@@ -819,9 +813,9 @@ internal partial class Module1
 		{
 			AfxThrowInvalidArgException();
 		}
-		if ((*(uint*)((nint)ar + 24L) & (true ? 1u : 0u)) == 0)
+		if ((*(uint*)((nint)ar + 24L) & 1u) == 0)
 		{
-			uint num = (uint)nCount;
+			uint remaining = (uint)nCount;
 			if (nCount > 0)
 			{
 				do
@@ -829,35 +823,34 @@ internal partial class Module1
 					// Each element is 24 bytes, so the cap of 89478485 keeps one chunk at
 					// 2147483640 bytes. That fits both the uint size and the int cast used to
 					// advance the pointer.
-					uint num2 = ((num >= 89478485) ? 89478485u : num);
-					uint num3 = num2 * 24;
-					Write(ar, (void*)pElements, num3);
-					num -= num2;
-					pElements = (_NET_DISPLAY_USER*)((int)num3 + (nint)pElements);
+					uint chunk = (remaining >= 89478485) ? 89478485u : remaining;
+					uint size = chunk * 24;
+					Write(ar, pElements, size);
+					remaining -= chunk;
+					pElements = (_NET_DISPLAY_USER*)((int)size + (nint)pElements);
 				}
-				while (num > 0);
+				while (remaining > 0);
 			}
 			return;
 		}
-		uint num4 = (uint)nCount;
+		uint remainingToRead = (uint)nCount;
 		if (nCount <= 0)
 		{
 			return;
 		}
 		while (true)
 		{
-			uint num5 = ((num4 >= 89478485) ? 89478485u : num4);
-			uint num6 = num5 * 24;
-			uint num7 = num6;
+			uint chunkToRead = (remainingToRead >= 89478485) ? 89478485u : remainingToRead;
+			uint sizeToRead = chunkToRead * 24;
 			// Every chunk must come back whole. If any chunk is short, the loop stops and archive
 			// exception 3 is thrown.
-			if (Read(ar, (void*)pElements, num7) != num7)
+			if (Read(ar, pElements, sizeToRead) != sizeToRead)
 			{
 				break;
 			}
-			num4 -= num5;
-			pElements = (_NET_DISPLAY_USER*)((int)num6 + (nint)pElements);
-			if (num4 > 0)
+			remainingToRead -= chunkToRead;
+			pElements = (_NET_DISPLAY_USER*)((int)sizeToRead + (nint)pElements);
+			if (remainingToRead > 0)
 			{
 				continue;
 			}
@@ -878,8 +871,8 @@ internal partial class Module1
 
 	internal static unsafe void OnNcPaint(CSysazoMessageBox* b)
 	{
-		int windowLongW = GetWindowLongW(*(HWND__**)((long)b + 32L), -16);
-		SetWindowLongW(*(HWND__**)((long)b + 32L), -16, windowLongW);
+		int style = GetWindowLongW(*(HWND__**)((long)b + 32L), -16);
+		SetWindowLongW(*(HWND__**)((long)b + 32L), -16, style);
 		Default((CWnd*)b);
 	}
 
@@ -904,7 +897,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void InflateRect(CRect* b, tagRECT* lpRect)
 	{
-		*(int*)((nint)b + 0L) = *(int*)((nint)b + 0L) - *(int*)((nint)lpRect + 0L);
+		*(int*)b = *(int*)b - *(int*)lpRect;
 		*(int*)((nint)b + 4L) = *(int*)((nint)b + 4L) - *(int*)((nint)lpRect + 4L);
 		*(int*)((nint)b + 8L) = *(int*)((nint)b + 8L) + *(int*)((nint)lpRect + 8L);
 		*(int*)((nint)b + 12L) = *(int*)((nint)b + 12L) + *(int*)((nint)lpRect + 12L);
@@ -919,12 +912,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Shrinks the rect by each side of lpRect, the reverse of InflateRect. For example, {8,7,54,55} with
-	/// {2,3,4,5} becomes {10,10,50,50}.
+	/// Shrinks the rect by each side of lpRect, the reverse of InflateRect. For example, {8,7,54,55}
+	/// with {2,3,4,5} becomes {10,10,50,50}.
 	/// </summary>
 	internal static unsafe void DeflateRect(CRect* b, tagRECT* lpRect)
 	{
-		*(int*)((nint)b + 0L) = *(int*)((nint)b + 0L) + *(int*)((nint)lpRect + 0L);
+		*(int*)b = *(int*)b + *(int*)lpRect;
 		*(int*)((nint)b + 4L) = *(int*)((nint)b + 4L) + *(int*)((nint)lpRect + 4L);
 		*(int*)((nint)b + 8L) = *(int*)((nint)b + 8L) - *(int*)((nint)lpRect + 8L);
 		*(int*)((nint)b + 12L) = *(int*)((nint)b + 12L) - *(int*)((nint)lpRect + 12L);
