@@ -762,7 +762,7 @@ internal partial class Module1
 		return (Compare(pElement1, *pElement2) == 0) ? 1 : 0;
 	}
 
-	internal static unsafe void delete(void* A_0, void* A_1)
+	internal static unsafe void delete(void* p, void* place)
 	{
 	}
 
